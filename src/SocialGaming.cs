@@ -1,8 +1,6 @@
 using UnityEngine;
 using System;
 using System.Collections.Generic;
-using Boo.Lang;
-using Boo.Lang.Runtime;
 
 [Serializable()]
 public class SocialGaming : MonoBehaviour
