@@ -20,7 +20,7 @@ public static class MenuScene
 		// the play plane at the camera's x, meeting each platform's camera bound (CameraHandler.cs:145-168).
 		GameObject cam = SceneKit.Obj("Main Camera", null, new Vector3(0f, 0f, CAM_Z));
 		cam.tag = "MainCamera";
-		cam.layer = 22; // TEMP
+		cam.layer = StageScene.CAMERA;
 		Camera camera = cam.AddComponent<Camera>();
 		camera.fieldOfView = (float) (2 * Math.Atan(HALF_HEIGHT / -CAM_Z) * 180 / Math.PI);
 		camera.nearClipPlane = 1f;
@@ -113,6 +113,7 @@ public static class MenuScene
 		fireworks.fire03Transform = fireworks.fire03Renderer.transform;
 		fireworks.fire04Transform = fireworks.fire04Renderer.transform;
 		fireworks.gameObject.SetActive(false);
+		stage.fireworksScript = fireworks;	// inactive, so not found by name
 
 		GameObject audio = new GameObject("AudioManager");
 		AudioManager audioManager = audio.AddComponent<AudioManager>();
@@ -152,11 +153,13 @@ public static class MenuScene
 		return SceneKit.Sprite(name, parent, new Vector3(x, y, 0f), new Vector3(scaleX, scaleY, 1f)).transform.renderer;
 	}
 
-	// A button: a sprite with a collider for LoopHandler's ray tests (LoopHandler.cs:353-474), off until its state.
+	// A button: a sprite with a collider for LoopHandler's ray tests (LoopHandler.cs:353-474), on the layer that meets
+	// nothing; off until its state shows it.
 	static Renderer Button(string name, Transform parent, float x, float y, float scale)
 	{
 		Renderer button = Quad(name, parent, x, y, scale, scale);
 		SceneKit.Box(button.gameObject, Vector3.zero, new Vector3(0.02f, 0.02f, 0.02f), false);
+		button.gameObject.layer = StageScene.UI;
 		return Off(button);
 	}
 

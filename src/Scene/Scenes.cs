@@ -9,7 +9,7 @@ public static class Scenes
 		Host.RegisterScene(0, () => new GameObject("GameLoader").AddComponent<GameLoader>());
 		Host.RegisterScene(1, () =>
 		{
-			StageHandler stage = new GameObject("StageHandler").AddComponent<StageHandler>(); // TEMP until StageScene
+			StageHandler stage = StageScene.Build();
 			MenuScene.Build(stage);
 		});
 	}

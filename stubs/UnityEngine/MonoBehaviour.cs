@@ -28,7 +28,7 @@ namespace UnityEngine
 		{
 			for(Type t = dst.GetType(); t != stop && t != null; t = t.BaseType)
 				foreach(FieldInfo f in t.GetFields(BindingFlags.Public | BindingFlags.Instance | BindingFlags.DeclaredOnly))
-					if(!f.IsInitOnly && !f.IsNotSerialized && Serializable(f.FieldType, true))
+					if(!f.IsInitOnly && !f.IsDefined(typeof(NonSerializedAttribute), false) && Serializable(f.FieldType, true))
 						f.SetValue(dst, CopyValue(f.GetValue(src)));
 		}
 
