@@ -207,9 +207,9 @@ public class EmittedElementHandler : MonoBehaviour
             Vector3 newPos = objectBombEffect.position;
             newPos.z = StageHandler.STAGE_Z_POS;
             objectBombEffect.position = newPos;
-            // The explosion is parented to the bomb, so deactivating the bomb below also hides or
-            // stops it.
-            objectBombEffect.parent = objectTransform; //Bomb explo is attached to bomb
+            // The explosion goes to the bomb's parent: under the bomb, which is deactivated below,
+            // it and its BOMB collider would be hidden at once (a child shares its parent's state).
+            objectBombEffect.parent = objectTransform.parent;
             
             AudioManager.PlaySoundFX(AudioManager.BOMB_EXPLODE);
             

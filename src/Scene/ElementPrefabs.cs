@@ -58,23 +58,23 @@ public static class ElementPrefabs
 
 		int chest = BonusGeneratorHandler.CHEST;
 		int bamboo = BonusGeneratorHandler.BAMBOO;
-		chestSmall = Element(Prefab("chestSmall"), 3.5f, 3.5f, chest, 1, 1).transform;
-		chestBig = Element(Prefab("chestBig"), 5f, 5f, chest, 2, 2).transform;
-		chests01 = Group("chests01", new float[] { -0.035f, 0f, 3.5f, 3.5f,  0.035f, 0f, 3.5f, 3.5f }, chest, 1);
-		chests02 = Group("chests02", new float[] { -0.045f, 0f, 5f, 5f,  0.04f, 0f, 3.5f, 3.5f }, chest, 1);
-		chests03 = Group("chests03", new float[] { -0.035f, 0f, 3.5f, 3.5f,  0.035f, 0f, 3.5f, 3.5f,  0f, 0.07f, 3.5f, 3.5f }, chest, 1);
-		bambooX1 = Element(Prefab("bambooX1"), 2.5f, 12f, bamboo, 1, 1).transform;
-		bambooX3 = Group("bambooX3", new float[] { -0.05f, 0f, 2.5f, 12f,  0f, 0f, 2.5f, 10f,  0.05f, 0f, 2.5f, 12f }, bamboo, 1);
-		foxStatue = Element(Prefab("foxStatue"), 4f, 6f, BonusGeneratorHandler.FOX_STATUE, 3, 1).transform;
-		stoneSmall = Element(Prefab("stoneSmall"), 3.5f, 3f, BonusGeneratorHandler.STONE, 2, 1).transform;
-		stoneBig = Element(Prefab("stoneBig"), 6f, 5f, BonusGeneratorHandler.STONE, 4, 1).transform;
-		houseCountry = Element(Prefab("houseCountry"), 12f, 10f, BonusGeneratorHandler.HOUSE, 3, 2).transform;
-		houseTown = Element(Prefab("houseTown"), 12f, 12f, BonusGeneratorHandler.HOUSE, 4, 2).transform;
-		sakuraTree = Element(Prefab("sakuraTree"), 12f, 14f, BonusGeneratorHandler.SAKURA_TREE, 2, 1).transform;
-		bonsaiTree = Element(Prefab("bonsaiTree"), 9f, 9f, BonusGeneratorHandler.BONSAI_TREE, 2, 1).transform;
-		shrineColumn = Element(Prefab("shrineColumn"), 3f, 16f, BonusGeneratorHandler.SHRINE_COLUMN, 3, 1).transform;
+		chestSmall = Element(Host.NewPrefab("chestSmall"), 3.5f, 3.5f, chest, 1, 1).transform;
+		chestBig = Element(Host.NewPrefab("chestBig"), 5f, 5f, chest, 4, 2).transform;
+		chests01 = Group("chests01", new float[] { -0.035f, 0f, 3.5f, 3.5f,  0.035f, 0f, 3.5f, 3.5f }, chest);
+		chests02 = Group("chests02", new float[] { -0.045f, 0f, 5f, 5f,  0.04f, 0f, 3.5f, 3.5f }, chest);
+		chests03 = Group("chests03", new float[] { -0.035f, 0f, 3.5f, 3.5f,  0.035f, 0f, 3.5f, 3.5f,  0f, 0.07f, 3.5f, 3.5f }, chest);
+		bambooX1 = Element(Host.NewPrefab("bambooX1"), 2.5f, 12f, bamboo, 1, 1).transform;
+		bambooX3 = Group("bambooX3", new float[] { -0.05f, 0f, 2.5f, 12f,  0f, 0f, 2.5f, 10f,  0.05f, 0f, 2.5f, 12f }, bamboo);
+		foxStatue = Element(Host.NewPrefab("foxStatue"), 4f, 6f, BonusGeneratorHandler.FOX_STATUE, 4, 1).transform;
+		stoneSmall = Element(Host.NewPrefab("stoneSmall"), 3.5f, 3f, BonusGeneratorHandler.STONE, 4, 1).transform;
+		stoneBig = Element(Host.NewPrefab("stoneBig"), 6f, 5f, BonusGeneratorHandler.STONE, 6, 1).transform;
+		houseCountry = Element(Host.NewPrefab("houseCountry"), 12f, 10f, BonusGeneratorHandler.HOUSE, 6, 2).transform;
+		houseTown = Element(Host.NewPrefab("houseTown"), 12f, 12f, BonusGeneratorHandler.HOUSE, 6, 2).transform;
+		sakuraTree = Element(Host.NewPrefab("sakuraTree"), 12f, 14f, BonusGeneratorHandler.SAKURA_TREE, 2, 1).transform;
+		bonsaiTree = Element(Host.NewPrefab("bonsaiTree"), 9f, 9f, BonusGeneratorHandler.BONSAI_TREE, 2, 1).transform;
+		shrineColumn = Element(Host.NewPrefab("shrineColumn"), 3f, 16f, BonusGeneratorHandler.SHRINE_COLUMN, 4, 1).transform;
 
-		GameObject lanternObject = Element(Prefab("lantern"), 3f, 6f, BonusGeneratorHandler.LANTERN, 2, 1);
+		GameObject lanternObject = Element(Host.NewPrefab("lantern"), 3f, 6f, BonusGeneratorHandler.LANTERN, 2, 1);
 		GameObject glow = SceneKit.Sprite("lanternGlow", lanternObject.transform, Vector3.zero, new Vector3(2f, 1.5f, 1f));
 		glow.AddComponent<GlowFx>();
 		lanternObject.GetComponent<BasicElementHandler>().lanternGlowRenderer = glow.renderer;
@@ -94,7 +94,7 @@ public static class ElementPrefabs
 		enemyA03 = EnemyA("enemyA03", EnemyAerial.ENEMY_A3, 6f).transform;
 		enemyA04 = Spear("enemyA04", true);
 
-		GameObject generator = Prefab("enemyA01Gen");
+		GameObject generator = Host.NewPrefab("enemyA01Gen");
 		GameObject vortex = SceneKit.Sprite("vortex", generator.transform, Vector3.zero, new Vector3(6f, 6f, 6f));
 		EnemyA01GeneratorEffect vortexScript = vortex.AddComponent<EnemyA01GeneratorEffect>();
 		vortexScript.enabled = false;
@@ -106,15 +106,15 @@ public static class ElementPrefabs
 
 	private static void BuildEffects()
 	{
-		sliceEffect = Prefab("sliceEffect").transform;
-		Quad(sliceEffect.gameObject);
-		sliceEffect.gameObject.AddComponent<SliceEffect>();
+		GameObject slash = Host.NewPrefab("sliceEffect");
+		Quad(slash);
+		sliceEffect = slash.AddComponent<SliceEffect>().transform;
 
-		splatEffect = Prefab("splatEffect").transform;
-		Quad(splatEffect.gameObject);
-		splatEffect.gameObject.AddComponent<SplatEffect>();
+		GameObject splat = Host.NewPrefab("splatEffect");
+		Quad(splat);
+		splatEffect = splat.AddComponent<SplatEffect>().transform;
 
-		GameObject jump = Prefab("jumpEffect");
+		GameObject jump = Host.NewPrefab("jumpEffect");
 		JumpEffect jumpScript = jump.AddComponent<JumpEffect>();
 		jumpScript.smoke01Transform = SceneKit.Sprite("smoke01", jump.transform, new Vector3(-0.01f, 0.01f, 0f), Vector3.one).transform;
 		jumpScript.smoke02Transform = SceneKit.Sprite("smoke02", jump.transform, new Vector3(0.01f, 0.01f, 0f), Vector3.one).transform;
@@ -123,11 +123,11 @@ public static class ElementPrefabs
 		jumpEffect = jump.transform;
 
 		// A particle system in the game; nothing in the code acts on it.
-		damageEffect = Prefab("damageEffect").transform;
+		damageEffect = Host.NewPrefab("damageEffect").transform;
 
 		// The blast: BombEffect sits on a child and removes the blast root when its rings have vanished. The
 		// shockwave carries the BOMB collider, which grows with it.
-		GameObject blast = Prefab("bombBlast");
+		GameObject blast = Host.NewPrefab("bombBlast");
 		GameObject effect = SceneKit.Obj("bombEffect", blast.transform, Vector3.zero);
 		BombEffect bombScript = effect.AddComponent<BombEffect>();
 		GameObject shockWave = SceneKit.Sprite("shockWave", effect.transform, Vector3.zero, Vector3.one);
@@ -145,7 +145,7 @@ public static class ElementPrefabs
 		bombScript.exp03Renderer = bombScript.exp03Transform.renderer;
 		bombEffect = blast.transform;
 
-		GameObject link = Prefab("soulLinkEffect");
+		GameObject link = Host.NewPrefab("soulLinkEffect");
 		link.AddComponent<LineRenderer>().material = new Material();
 		SoulLinkEffect linkScript = link.AddComponent<SoulLinkEffect>();
 		linkScript.soulLinkColor01 = new Color(0.6f, 0.2f, 1f, 0f);
@@ -162,34 +162,29 @@ public static class ElementPrefabs
 		powerShuriken = Bonus("powerShuriken", 4f, BonusGeneratorHandler.POW_SHURIKEN, "SUPER STAR");
 		powerSandals = Bonus("powerSandals", 4f, BonusGeneratorHandler.POW_SANDALS, "SANDALS");
 
-		GameObject cat = Prefab("luckyCat");
+		GameObject cat = Host.NewPrefab("luckyCat");
 		Quad(cat);
 		cat.transform.localScale = new Vector3(4f, 4f, 4f);
 		SceneKit.Box(cat, Vector3.zero, Cube(), true);
 		cat.AddComponent<Rigidbody>().isKinematic = true;
 		cat.rigidbody.useGravity = false;
-		cat.AddComponent<LuckyCat>().textScore = SceneKit.Text("textScore", cat.transform, new Vector3(0f, 0.015f, 0f), "+2000");
+		cat.AddComponent<LuckyCat>().textScore = SceneKit.Text("bonusText", cat.transform, new Vector3(0f, 0.015f, 0f), "+2000");
 		luckyCat = cat.transform;
 
-		GameObject god = Prefab("godOfPoverty");
+		GameObject god = Host.NewPrefab("godOfPoverty");
 		Quad(god);
 		god.transform.localScale = new Vector3(6f, 6f, 6f);
 		SceneKit.Box(god, Vector3.zero, Cube(), true);
-		god.AddComponent<GodOfPoverty>().textMsg = SceneKit.Text("textMsg", god.transform, new Vector3(0f, 0.015f, 0f), "-2000");
+		god.AddComponent<GodOfPoverty>().textMsg = SceneKit.Text("bonusText", god.transform, new Vector3(0f, 0.015f, 0f), "-2000");
 		godOfPoverty = god.transform;
 
-		GameObject emitter = Prefab("elementEmitter");
+		GameObject emitter = Host.NewPrefab("elementEmitter");
 		ElementEmitter emitterScript = emitter.AddComponent<ElementEmitter>();
 		emitterScript.bombPrefab = Emitted("bomb", EmittedElementHandler.BOMB_ELEMENT, null);
 		emitterScript.fruit01Prefab = Emitted("fruit01", EmittedElementHandler.FRUIT_01_ELEMENT, "+500");
 		emitterScript.fruit02Prefab = Emitted("fruit02", EmittedElementHandler.FRUIT_02_ELEMENT, "+500");
 		emitterScript.fruit03Prefab = Emitted("fruit03", EmittedElementHandler.FRUIT_03_ELEMENT, "+500");
 		elementEmitter = emitter.transform;
-	}
-
-	private static GameObject Prefab(string name)
-	{
-		return Host.NewPrefab(name);
 	}
 
 	// Gives an object of its own (a prefab root) the blank sprite that SceneKit.Sprite gives a new one.
@@ -208,8 +203,7 @@ public static class ElementPrefabs
 	// A sprite that the finger can cut: trigger box (off until the object is seen), kinematic body, SliceHandler.
 	private static GameObject Sliceable(GameObject obj, float width, float height, int layer)
 	{
-		if(obj.GetComponent<MeshFilter>() == null)
-			Quad(obj);
+		Quad(obj);
 		obj.transform.localScale = new Vector3(width, height, height);
 		obj.transform.localEulerAngles = new Vector3(0f, 180f, 0f);
 		obj.layer = layer;
@@ -261,16 +255,16 @@ public static class ElementPrefabs
 
 	// Several elements on one prefab, each given as x, y of its bottom-centre and its width and height scales; the
 	// root's box only spans them for placing and is off, since the root itself is not cut.
-	private static Transform Group(string name, float[] items, int objectType, int lifePoints)
+	private static Transform Group(string name, float[] items, int objectType)
 	{
-		GameObject group = Prefab(name);
+		GameObject group = Host.NewPrefab(name);
 		float side = 2f * SceneKit.QUAD_HALF;
 		Vector3 min = new Vector3(float.MaxValue, float.MaxValue, 0f), max = new Vector3(float.MinValue, float.MinValue, 0f);
 		for(int i = 0; i < items.Length; i += 4)
 		{
 			Vector3 half = new Vector3(items[i + 2], items[i + 3], 0f) * (side * 0.5f);
 			Vector3 centre = new Vector3(items[i], items[i + 1] + half.y, 0f);
-			Element(SceneKit.Obj(name + "_" + (i / 4), group.transform, centre), items[i + 2], items[i + 3], objectType, lifePoints, 1);
+			Element(SceneKit.Obj(name + "_" + (i / 4), group.transform, centre), items[i + 2], items[i + 3], objectType, 1, 1);
 			min = Vector3.Min(min, centre - half);
 			max = Vector3.Max(max, centre + half);
 		}
@@ -284,7 +278,7 @@ public static class ElementPrefabs
 	// the root's box only spans them for placing.
 	private static Transform Bricks(string name, float[] places)
 	{
-		GameObject root = Prefab(name);
+		GameObject root = Host.NewPrefab(name);
 		float side = 4f * 2f * SceneKit.QUAD_HALF;
 		Vector3 min = new Vector3(float.MaxValue, 0f, 0f), max = new Vector3(float.MinValue, float.MinValue, 0f);
 		for(int i = 0; i < places.Length; i += 2)
@@ -310,7 +304,7 @@ public static class ElementPrefabs
 
 	private static Transform EnemyT(string name, int enemyType, float scale)
 	{
-		GameObject enemy = Sliceable(Prefab(name), scale, scale, StageHandler.SLICE_ENEMIES_T);
+		GameObject enemy = Sliceable(Host.NewPrefab(name), scale, scale, StageHandler.SLICE_ENEMIES_T);
 		EnemyTerrestrial enemyScript = enemy.AddComponent<EnemyTerrestrial>();
 		enemyScript.enemyType = enemyType;
 		enemyScript.sliceScript = enemy.GetComponent<SliceHandler>();
@@ -325,7 +319,7 @@ public static class ElementPrefabs
 
 	private static GameObject EnemyA(string name, int enemyType, float scale)
 	{
-		GameObject enemy = Sliceable(Prefab(name), scale, scale, StageHandler.SLICE_ENEMIES_A);
+		GameObject enemy = Sliceable(Host.NewPrefab(name), scale, scale, StageHandler.SLICE_ENEMIES_A);
 		EnemyAerial enemyScript = enemy.AddComponent<EnemyAerial>();
 		enemyScript.enemyType = enemyType;
 		enemyScript.sliceScript = enemy.GetComponent<SliceHandler>();
@@ -334,8 +328,8 @@ public static class ElementPrefabs
 		enemyScript.splatEffectPrefab = splatEffect;
 		enemyScript.damageEffectPrefab = damageEffect;
 		enemyScript.enabled = false;
+		// The generator throws A1 with a force: a free body that floats.
 		if(enemyType == EnemyAerial.ENEMY_A1)
-			// The generator throws it with a force: a free body that floats.
 			enemy.rigidbody.isKinematic = false;
 		else if(enemyType == EnemyAerial.ENEMY_A2)
 		{
@@ -352,7 +346,7 @@ public static class ElementPrefabs
 	// A flying spear; the one a platform places warns of itself with an alert that enters the view first.
 	private static Transform Spear(string name, bool alert)
 	{
-		GameObject spear = Sliceable(Prefab(name), 8f, 2f, StageHandler.SLICE_ENEMIES_A);
+		GameObject spear = Sliceable(Host.NewPrefab(name), 8f, 2f, StageHandler.SLICE_ENEMIES_A);
 		TenguSpear spearScript = spear.AddComponent<TenguSpear>();
 		spearScript.spearDefaultSpeed = 0.4f;
 		spearScript.sliceScript = spear.GetComponent<SliceHandler>();
@@ -377,7 +371,7 @@ public static class ElementPrefabs
 	// Soul, coin, life and power-ups; the ones that show a score text get it as a child.
 	private static Transform Bonus(string name, float scale, int bonusType, string text)
 	{
-		GameObject bonus = Prefab(name);
+		GameObject bonus = Host.NewPrefab(name);
 		Quad(bonus);
 		bonus.transform.localScale = new Vector3(scale, scale, scale);
 		SphereCollider sphere = bonus.AddComponent<SphereCollider>();
@@ -387,14 +381,14 @@ public static class ElementPrefabs
 		bonusScript.bonusType = bonusType;
 		bonusScript.objectMeshFilter = bonus.GetComponent<MeshFilter>();
 		if(text != null)
-			bonusScript.textScore = SceneKit.Text("textScore", bonus.transform, new Vector3(0f, 0.015f, 0f), text);
+			bonusScript.textScore = SceneKit.Text("bonusText", bonus.transform, new Vector3(0f, 0.015f, 0f), text);
 		return bonus.transform;
 	}
 
 	// Fruit and the bomb that an emitter throws up; they are cut like the rest.
 	private static Transform Emitted(string name, int elementType, string text)
 	{
-		GameObject element = Sliceable(Prefab(name), 3.5f, 3.5f, StageHandler.SLICE_ELEMENTS);
+		GameObject element = Sliceable(Host.NewPrefab(name), 3.5f, 3.5f, StageHandler.SLICE_ELEMENTS);
 		element.collider.enabled = true;
 		EmittedElementHandler elementScript = element.AddComponent<EmittedElementHandler>();
 		elementScript.elementType = elementType;
@@ -403,7 +397,7 @@ public static class ElementPrefabs
 		elementScript.bombEffectPrefab = bombEffect;
 		elementScript.splatEffectPrefab = splatEffect;
 		if(text != null)
-			elementScript.textScore = SceneKit.Text("textScore", element.transform, new Vector3(0f, 0.015f, 0f), text);
+			elementScript.textScore = SceneKit.Text("bonusText", element.transform, new Vector3(0f, 0.015f, 0f), text);
 		return element.transform;
 	}
 }

@@ -68,8 +68,11 @@ public static class StageScene
 		script.tigerCollider = Sphere("tigerCollider", player.transform, StageHandler.PLAYER_TIGER, Vector3.zero, 0.009f);
 		script.tigerCollider.enabled = false;
 		Sphere("auraCollider", player.transform, StageHandler.PLAYER_AURA, Vector3.zero, 0.04f);
+		// Above the head, drawn at the HUD's size.
 		script.textCharged = SceneKit.Text("textCharged", player.transform, new Vector3(0f, 0.0195f, 0f), "CHARGED!");
+		script.textCharged.transform.localScale = Vector3.one / PLAYER_SCALE;
 		script.textCheckpoint = SceneKit.Text("textCheckpoint", player.transform, new Vector3(0f, 0.0195f, 0f), "CHECKPOINT!");
+		script.textCheckpoint.transform.localScale = Vector3.one / PLAYER_SCALE;
 		script.ranTex = new Texture2D(512, 256);
 		script.tigerTex = new Texture2D(512, 256);
 
@@ -118,7 +121,7 @@ public static class StageScene
 		GameObject root = Host.NewPrefab(name);
 		PlatformHandler platform = root.AddComponent<PlatformHandler>();
 		platform.isGhostPlatform = ghost;
-		platform.maxEnemyCount = tiles / 2;
+		platform.maxEnemyCount = tiles / 3;
 		ElementPrefabs.Fill(platform);
 		Transform sliceEffect = platform.chestSmallPrefab.GetComponent<SliceHandler>().sliceEffectPrefab;
 		float width = tiles * TILE;
