@@ -26,7 +26,7 @@ public static class MenuScene
 		camera.nearClipPlane = 1f;
 		camera.farClipPlane = 10f;
 		cam.AddComponent<CameraHandler>().enabled = false;
-		SceneKit.Box(cam, new Vector3(0f, 0f, -CAM_Z), new Vector3(0.01f, 4f, 0.1f), true);
+		SceneKit.Box(cam, new Vector3(0f, 0f, -CAM_Z), new Vector3(0.01f, 4f, 4f), true);
 		Kinematic(cam);
 		Transform hud = SceneKit.Obj("HUD", cam.transform, new Vector3(0f, 0f, -CAM_Z)).transform;
 

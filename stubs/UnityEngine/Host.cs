@@ -81,8 +81,8 @@ namespace UnityEngine
 				Runtime.StartAndUpdate();
 				Runtime.RunCoroutines();
 				Physics.Step(Time.deltaTime);
+				Runtime.DestroyDue();	// as Unity, what is destroyed is gone before the frame is drawn
 				Camera.UpdateVisibility();
-				Runtime.DestroyDue();
 				if(Application.levelToLoad >= 0)
 				{
 					int level = Application.levelToLoad;
