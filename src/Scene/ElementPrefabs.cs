@@ -106,12 +106,10 @@ public static class ElementPrefabs
 
 	private static void BuildEffects()
 	{
-		GameObject slash = Host.NewPrefab("sliceEffect");
-		Quad(slash);
+		GameObject slash = SceneKit.SpritePrefab("sliceEffect");
 		sliceEffect = slash.AddComponent<SliceEffect>().transform;
 
-		GameObject splat = Host.NewPrefab("splatEffect");
-		Quad(splat);
+		GameObject splat = SceneKit.SpritePrefab("splatEffect");
 		splatEffect = splat.AddComponent<SplatEffect>().transform;
 
 		GameObject jump = Host.NewPrefab("jumpEffect");
@@ -162,17 +160,14 @@ public static class ElementPrefabs
 		powerShuriken = Bonus("powerShuriken", 4f, BonusGeneratorHandler.POW_SHURIKEN, "SUPER STAR");
 		powerSandals = Bonus("powerSandals", 4f, BonusGeneratorHandler.POW_SANDALS, "SANDALS");
 
-		GameObject cat = Host.NewPrefab("luckyCat");
-		Quad(cat);
+		GameObject cat = SceneKit.SpritePrefab("luckyCat");
 		cat.transform.localScale = new Vector3(4f, 4f, 4f);
 		SceneKit.Box(cat, Vector3.zero, Cube(), true);
-		cat.AddComponent<Rigidbody>().isKinematic = true;
-		cat.rigidbody.useGravity = false;
+		SceneKit.Kinematic(cat);
 		cat.AddComponent<LuckyCat>().textScore = SceneKit.Text("bonusText", cat.transform, new Vector3(0f, 0.015f, 0f), "+2000");
 		luckyCat = cat.transform;
 
-		GameObject god = Host.NewPrefab("godOfPoverty");
-		Quad(god);
+		GameObject god = SceneKit.SpritePrefab("godOfPoverty");
 		god.transform.localScale = new Vector3(6f, 6f, 6f);
 		SceneKit.Box(god, Vector3.zero, Cube(), true);
 		god.AddComponent<GodOfPoverty>().textMsg = SceneKit.Text("bonusText", god.transform, new Vector3(0f, 0.015f, 0f), "-2000");
@@ -187,13 +182,6 @@ public static class ElementPrefabs
 		elementEmitter = emitter.transform;
 	}
 
-	// Gives an object of its own (a prefab root) the blank sprite that SceneKit.Sprite gives a new one.
-	private static void Quad(GameObject obj)
-	{
-		obj.AddComponent<MeshFilter>().mesh = SceneKit.QuadMesh();
-		obj.AddComponent<MeshRenderer>().material = new Material();
-	}
-
 	private static Vector3 Cube()
 	{
 		float side = 2f * SceneKit.QUAD_HALF;
@@ -203,14 +191,12 @@ public static class ElementPrefabs
 	// A sprite that the finger can cut: trigger box (off until the object is seen), kinematic body, SliceHandler.
 	private static GameObject Sliceable(GameObject obj, float width, float height, int layer)
 	{
-		Quad(obj);
+		SceneKit.AddQuad(obj);
 		obj.transform.localScale = new Vector3(width, height, height);
 		obj.transform.localEulerAngles = new Vector3(0f, 180f, 0f);
 		obj.layer = layer;
 		SceneKit.Box(obj, Vector3.zero, Cube(), true).enabled = false;
-		Rigidbody body = obj.AddComponent<Rigidbody>();
-		body.isKinematic = true;
-		body.useGravity = false;
+		SceneKit.Kinematic(obj);
 		SliceHandler slice = obj.AddComponent<SliceHandler>();
 		slice.sliceEffectPrefab = sliceEffect;
 		slice.autoDestruct = true;
@@ -371,8 +357,7 @@ public static class ElementPrefabs
 	// Soul, coin, life and power-ups; the ones that show a score text get it as a child.
 	private static Transform Bonus(string name, float scale, int bonusType, string text)
 	{
-		GameObject bonus = Host.NewPrefab(name);
-		Quad(bonus);
+		GameObject bonus = SceneKit.SpritePrefab(name);
 		bonus.transform.localScale = new Vector3(scale, scale, scale);
 		SphereCollider sphere = bonus.AddComponent<SphereCollider>();
 		sphere.radius = SceneKit.QUAD_HALF;

@@ -25,9 +25,10 @@ public static class MenuScene
 		camera.fieldOfView = (float) (2 * Math.Atan(HALF_HEIGHT / -CAM_Z) * 180 / Math.PI);
 		camera.nearClipPlane = 1f;
 		camera.farClipPlane = 10f;
-		cam.AddComponent<CameraHandler>().enabled = false;
+		stage.cameraScript = cam.AddComponent<CameraHandler>();
+		stage.cameraScript.enabled = false;
 		SceneKit.Box(cam, new Vector3(0f, 0f, -CAM_Z), new Vector3(0.01f, 4f, 4f), true);
-		Kinematic(cam);
+		SceneKit.Kinematic(cam);
 		Transform hud = SceneKit.Obj("HUD", cam.transform, new Vector3(0f, 0f, -CAM_Z)).transform;
 
 		LoopHandler loop = new GameObject("LoopHandler").AddComponent<LoopHandler>();
@@ -101,8 +102,10 @@ public static class MenuScene
 		}
 		loop.howToManagerScript = howTo;
 
-		new GameObject("ScoreHandler").AddComponent<ScoreHandler>().textCombo = Off(Label("textCombo", hud, 0.3f, 0.15f, "x0"));
-		new GameObject("LevelConfigurator").AddComponent<LevelConfigurator>().enabled = false;
+		stage.scoreScript = new GameObject("ScoreHandler").AddComponent<ScoreHandler>();
+		stage.scoreScript.textCombo = Off(Label("textCombo", hud, 0.3f, 0.15f, "x0"));
+		stage.levelScript = new GameObject("LevelConfigurator").AddComponent<LevelConfigurator>();
+		stage.levelScript.enabled = false;
 		FireworksManager fireworks = SceneKit.Obj("FireworksManager", hud, Vector3.zero).AddComponent<FireworksManager>();
 		fireworks.fire01Renderer = Quad("fire01", fireworks.transform, 0f, 0f, 6f, 6f);
 		fireworks.fire02Renderer = Quad("fire02", fireworks.transform, 0f, 0f, 6f, 6f);
@@ -113,7 +116,7 @@ public static class MenuScene
 		fireworks.fire03Transform = fireworks.fire03Renderer.transform;
 		fireworks.fire04Transform = fireworks.fire04Renderer.transform;
 		fireworks.gameObject.SetActive(false);
-		stage.fireworksScript = fireworks;	// inactive, so not found by name
+		stage.fireworksScript = fireworks;
 
 		GameObject audio = new GameObject("AudioManager");
 		AudioManager audioManager = audio.AddComponent<AudioManager>();
@@ -123,23 +126,17 @@ public static class MenuScene
 
 		// The slicer: FingerHandler moves it along a swipe on the play plane; its sphere meets the God of Poverty.
 		GameObject slicer = new GameObject("Slicer");
+		stage.slicer = slicer.transform;
 		slicer.layer = StageHandler.SLICE_FINGER;
 		SphereCollider sphere = slicer.AddComponent<SphereCollider>();
 		sphere.radius = 0.02f;
 		sphere.isTrigger = true;
-		Kinematic(slicer);
+		SceneKit.Kinematic(slicer);
 		SwordEffect sword = new GameObject("SwordEffect").AddComponent<SwordEffect>();
 		sword.slicerTransform = slicer.transform;
 		sword.normalRenderer = Trail("normal trail", sword.transform);
 		sword.superRenderer = Trail("super trail", sword.transform);
 		slicer.AddComponent<FingerHandler>().swordEffectScript = sword;
-	}
-
-	public static void Kinematic(GameObject obj)
-	{
-		Rigidbody body = obj.AddComponent<Rigidbody>();
-		body.isKinematic = true;
-		body.useGravity = false;
 	}
 
 	static T Off<T>(T component) where T : Component

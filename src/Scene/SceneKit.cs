@@ -24,16 +24,36 @@ public static class SceneKit
 		return mesh;
 	}
 
-	// A blank sprite: a quad mesh with its own white material, scaled.
+	// Gives an object a blank sprite: a quad mesh with its own white material.
+	public static MeshFilter AddQuad(GameObject obj)
+	{
+		MeshFilter filter = obj.AddComponent<MeshFilter>();
+		filter.mesh = QuadMesh();
+		obj.AddComponent<MeshRenderer>().material = new Material();
+		return filter;
+	}
+
 	public static GameObject Sprite(string name, Transform parent, Vector3 localPos, Vector3 scale)
 	{
 		GameObject obj = Obj(name, parent, localPos);
 		obj.transform.localScale = scale;
-		MeshFilter filter = obj.AddComponent<MeshFilter>();
-		filter.mesh = QuadMesh();
-		MeshRenderer renderer = obj.AddComponent<MeshRenderer>();
-		renderer.material = new Material();
+		AddQuad(obj);
 		return obj;
+	}
+
+	public static GameObject SpritePrefab(string name)
+	{
+		GameObject obj = Host.NewPrefab(name);
+		AddQuad(obj);
+		return obj;
+	}
+
+	// A body that moves only as the scripts move it, so that its triggers meet.
+	public static void Kinematic(GameObject obj)
+	{
+		Rigidbody body = obj.AddComponent<Rigidbody>();
+		body.isKinematic = true;
+		body.useGravity = false;
 	}
 
 	public static TextMesh Text(string name, Transform parent, Vector3 localPos, string text)

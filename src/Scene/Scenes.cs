@@ -19,24 +19,16 @@ public static class Scenes
 	// collider back on.
 	static GameObject GameLogo()
 	{
-		GameObject logo = SpritePrefab("GameLogo");
+		GameObject logo = SceneKit.SpritePrefab("GameLogo");
 		logo.transform.position = new Vector3(0.8f, 0.1f, StageHandler.STAGE_Z_POS);
 		logo.transform.localScale = new Vector3(24f, 12f, 12f);
 		logo.layer = StageHandler.SLICE_ELEMENTS;
 		SceneKit.Box(logo, Vector3.zero, new Vector3(0.02f, 0.02f, 0.02f), true);
-		MenuScene.Kinematic(logo);
+		SceneKit.Kinematic(logo);
 		SliceHandler slice = logo.AddComponent<SliceHandler>();
 		slice.autoDestruct = true;
-		slice.sliceEffectPrefab = SpritePrefab("SliceEffect").AddComponent<SliceEffect>().transform;
+		slice.sliceEffectPrefab = SceneKit.SpritePrefab("SliceEffect").AddComponent<SliceEffect>().transform;
 		logo.AddComponent<TransitionHandler>();
 		return logo;
-	}
-
-	static GameObject SpritePrefab(string name)
-	{
-		GameObject obj = Host.NewPrefab(name);
-		obj.AddComponent<MeshFilter>().mesh = SceneKit.QuadMesh();
-		obj.AddComponent<MeshRenderer>().material = new Material();
-		return obj;
 	}
 }

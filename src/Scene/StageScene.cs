@@ -31,15 +31,6 @@ public static class StageScene
 		stage.endPlatformPrefab = end;
 		stage.playerPrefab = Player(end.GetComponent<PlatformHandler>().enemyT01Prefab.GetComponent<EnemyTerrestrial>().jumpEffectPrefab);
 		CollisionMatrix();
-
-		// The menu scene's objects, once it is built too.
-		Host.Later(() =>
-		{
-			stage.cameraScript = GameObject.Find("Main Camera").GetComponent<CameraHandler>();
-			stage.scoreScript = GameObject.Find("ScoreHandler").GetComponent<ScoreHandler>();
-			stage.levelScript = GameObject.Find("LevelConfigurator").GetComponent<LevelConfigurator>();
-			stage.slicer = GameObject.Find("Slicer").transform;
-		});
 		return stage;
 	}
 
@@ -49,12 +40,10 @@ public static class StageScene
 	{
 		GameObject player = Host.NewPrefab("player");
 		player.layer = StageHandler.PLAYER;
-		MeshFilter body = player.AddComponent<MeshFilter>();
-		body.mesh = SceneKit.QuadMesh();
-		player.AddComponent<MeshRenderer>().material = new Material();
+		MeshFilter body = SceneKit.AddQuad(player);
 		// Sizes of PlayerHandler's own restore values (PlayerHandler.cs:870-881).
 		SceneKit.Box(player, new Vector3(0f, -0.005f, 0f), new Vector3(0.019f, 0.015f, 0.02f), false);
-		MenuScene.Kinematic(player);
+		SceneKit.Kinematic(player);
 		PlayerHandler script = player.AddComponent<PlayerHandler>();
 		script.playerMeshFilter = body;
 
@@ -100,13 +89,12 @@ public static class StageScene
 	{
 		GameObject star = Host.NewPrefab("shuriken");
 		star.layer = StageHandler.SHURIKEN;
-		star.AddComponent<MeshFilter>().mesh = SceneKit.QuadMesh();
-		star.AddComponent<MeshRenderer>().material = new Material();
+		SceneKit.AddQuad(star);
 		star.transform.localScale = new Vector3(2.5f, 2.5f, 2.5f);
 		SphereCollider sphere = star.AddComponent<SphereCollider>();
 		sphere.radius = SceneKit.QUAD_HALF;
 		sphere.isTrigger = true;
-		MenuScene.Kinematic(star);
+		SceneKit.Kinematic(star);
 		GameObject aura = SceneKit.Sprite("aura", star.transform, Vector3.zero, new Vector3(1.6f, 1.6f, 1f));
 		aura.renderer.enabled = false;
 		star.AddComponent<ShurikenHandler>().auraRenderer = aura.renderer;
@@ -141,7 +129,7 @@ public static class StageScene
 				tile.transform.localEulerAngles = new Vector3(0f, 180f, 0f);
 				float side = 2f * SceneKit.QUAD_HALF;
 				SceneKit.Box(tile, Vector3.zero, new Vector3(side, side, side), true);
-				MenuScene.Kinematic(tile);
+				SceneKit.Kinematic(tile);
 				SliceHandler slice = tile.AddComponent<SliceHandler>();
 				slice.sliceEffectPrefab = sliceEffect;
 				slice.autoDestruct = true;
