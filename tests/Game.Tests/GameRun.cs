@@ -5,6 +5,13 @@ using System.IO;
 // Runs the built game as its users start it, each run in its own process with its own prefs file.
 public static class GameRun
 {
+	// A press at (x, y): the mouse on the desktop, finger 0 on a touch screen.
+	public static string Press(bool desktop, double time, int x, int y)
+	{
+		string down = desktop ? "mouse down" : "touch 0 began", up = desktop ? "mouse up" : "touch 0 ended";
+		return FormattableString.Invariant($"{time} {down} {x} {y}\n{time + 0.05} {up} {x} {y}\n");
+	}
+
 	public static string Run(string options, string input, string prefsFile = null, int timeoutMs = 180000)
 	{
 		string dir = Path.Combine(Path.GetTempPath(), "game-run-" + Guid.NewGuid().ToString("N"));

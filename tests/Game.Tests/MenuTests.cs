@@ -11,8 +11,7 @@ public class MenuTests
 	// A press at (x, y): the mouse on the desktop, a finger on Android.
 	static string Press(string platform, double time, int x, int y)
 	{
-		string down = platform == Desktop ? "mouse down" : "touch 0 began", up = platform == Desktop ? "mouse up" : "touch 0 ended";
-		return FormattableString.Invariant($"{time} {down} {x} {y}\n{time + 0.05} {up} {x} {y}\n");
+		return GameRun.Press(platform.Contains("WindowsPlayer"), time, x, y);
 	}
 
 	[Fact]
