@@ -6,7 +6,7 @@ using Xunit;
 // slid logo spans x 520-1096 around y 480.
 public class MenuTests
 {
-	const string Desktop = "--platform WindowsPlayer", Android = "--platform Android";
+	const string Desktop = "--platform WindowsPlayer --seed 1", Android = "--platform Android --seed 1";
 
 	// A press at (x, y): the mouse on the desktop, a finger on Android.
 	static string Press(string platform, double time, int x, int y)

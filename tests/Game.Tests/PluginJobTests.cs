@@ -7,7 +7,7 @@ using Xunit;
 // the start of the program on 1280x720: a menu button's centre is 60 px up, the logo is sliced across y 480.
 public class PluginJobTests
 {
-	const string Android = "--platform Android";
+	const string Android = "--platform Android --seed 1";	// seeded: the ads test plays on until 11.5 s
 	const string Quit = "112 60", Clear = "220 60", MoreGames = "328 60", Social = "436 60", Purchase = "1000 216";
 	const string SliceLogo = "8 swipe 450 480 1150 480 0.3\n";
 
