@@ -115,6 +115,9 @@ public static class MenuScene
 		fireworks.fire02Transform = fireworks.fire02Renderer.transform;
 		fireworks.fire03Transform = fireworks.fire03Renderer.transform;
 		fireworks.fire04Transform = fireworks.fire04Renderer.transform;
+		// FireworksManager switches a renderer on when its burst starts and off when it vanishes.
+		foreach(Renderer fire in new Renderer[] { fireworks.fire01Renderer, fireworks.fire02Renderer, fireworks.fire03Renderer, fireworks.fire04Renderer })
+			fire.enabled = false;
 		fireworks.gameObject.SetActive(false);
 		stage.fireworksScript = fireworks;
 

@@ -80,8 +80,9 @@ namespace UnityEngine
 					a();
 				Runtime.StartAndUpdate();
 				Runtime.RunCoroutines();
+				Runtime.DestroyDue();	// as Unity, what Update destroyed is gone before the next physics step
 				Physics.Step(Time.deltaTime);
-				Runtime.DestroyDue();	// as Unity, what is destroyed is gone before the frame is drawn
+				Runtime.DestroyDue();	// and what a trigger destroyed, before the frame is drawn
 				Camera.UpdateVisibility();
 				if(Application.levelToLoad >= 0)
 				{

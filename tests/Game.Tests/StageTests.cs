@@ -49,12 +49,15 @@ public class StageTests
 	public void GameOverRetryRestartsFromTheSavedStartAndMenuReturnsToTheMenu()
 	{
 		string prefs = Prefs("howToOn=0\nstartingLevel=21\nstartingStage=3\n");
-		string output = GameRun.Run(Desktop, Start + "22 screen\n" + Press(Desktop, 23, 1062, 84) + "29 screen\n" + Press(Desktop, 40, 218, 84)
+		string output = GameRun.Run(Desktop, Start + "14 screen\n17 screen\n21.7 screen\n" + Press(Desktop, 21.8, 1062, 84) + "31 screen\n" + Press(Desktop, 40, 218, 84)
 			+ "44 screen\n44.5 quit\n", prefs);
+		Assert.DoesNotContain("fire0", output.Substring(0, output.IndexOf("music:")));	// no firework before its burst
+		Assert.Contains("fire01 [", output);
 		Assert.Contains("INGAME_STATE-UPDATE_STATE -> 5:ENTER_STATE", output);	// walked off the first platform
 		Assert.Contains("\"Retry\"", output);
 		Assert.Contains("GAMEOVER_STATE-EXIT_STATE -> INGAME_STATE-ENTER_STATE", output);
 		Assert.Matches("textLevelCounter [^\n]*\"21\"", output);
+		Assert.Contains("tile [-131,24 216x216]\ntile [", output);	// the retry, made at once, has a platform after its first
 		Assert.Contains("GAMEOVER_STATE-EXIT_STATE -> MAIN_STATE-ENTER_STATE", output);
 		Assert.Contains("GameLogo", output.Substring(output.LastIndexOf("MAIN_STATE-ENTER_STATE")));
 		Assert.Contains("startingLevel=21\nstartingStage=3\nstartingScore=0\nstartingBonus=0\nstartingCoins=0\nstartingKills=0", File.ReadAllText(prefs));
