@@ -142,8 +142,11 @@ public static class StageScene
 		return root.transform;
 	}
 
-	// Unity's collision matrix: the trigger pairs of reference/scene.md 5.2 meet, every other pair of these layers
-	// is ignored. Default holds the bonuses, the lucky cat, the God of Poverty and the spiked bricks; UI meets nothing.
+	// Unity's collision matrix: only the pairs in `meet` touch, every other pair of these layers is ignored. The player
+	// meets platforms, ghost tiles, enemies and Default; the aura, the finger and platforms meet Default; the tiger,
+	// shurikens and the bomb meet enemies; ground enemies stand on platforms and ghost tiles; the camera's trigger
+	// meets platforms and ghost tiles. Default holds the bonuses, the lucky cat, the God of Poverty and the spiked
+	// bricks; UI meets nothing.
 	static void CollisionMatrix()
 	{
 		int[] layers = { 0, UI, StageHandler.PLAYER, StageHandler.PLAYER_AURA, StageHandler.PLAYER_TIGER, StageHandler.PLATFORMS,

@@ -89,17 +89,15 @@ namespace UnityEngine
 		public WaitForSeconds(float seconds) { this.seconds = seconds; }
 	}
 
-	// No network in the stand-in: the download is over at once, with no text and an error.
+	// No network in the stand-in: the download is over at once, with no text.
 	public sealed class WWW
 	{
-		public WWW(string url) { error = "no network: " + url; }
+		public WWW(string url) { }
 		public string text { get { return ""; } }
-		public string error { get; private set; }
 	}
 
 	// Resources.UnloadUnusedAssets: done at once.
 	public sealed class AsyncOperation
 	{
-		public bool isDone { get { return true; } }
 	}
 }

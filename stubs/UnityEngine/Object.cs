@@ -1,7 +1,7 @@
 // Stand-in for the Unity engine (UnityEngine): Object (null semantics of destroyed objects, Destroy, Instantiate),
 // Component and Behaviour.
 //
-// Note to the other engine half (E2): Instantiate makes a new component of the same type for each one of the
+// Instantiate makes a new component of the same type for each one of the
 // original (no Awake), then calls clone.CopyFrom(original). The default CopyFrom below copies the public instance
 // fields and the public get/set properties declared below Component (Behaviour.enabled included) and maps every
 // Object reference through Object.CloneRef, so references into the cloned hierarchy point into the clone. Override

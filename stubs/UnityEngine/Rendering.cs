@@ -1,6 +1,5 @@
 // Stand-in for the Unity engine (UnityEngine): renderers, meshes, materials, textures and text meshes (the state and bounds, no drawing).
 using System;
-using System.Collections.Generic;
 
 namespace UnityEngine
 {
@@ -176,8 +175,6 @@ namespace UnityEngine
 		Color m_Color = Color.white;
 		Texture m_MainTexture;
 		Vector2 m_Offset = Vector2.zero;
-		Vector2 m_Scale = new Vector2(1f, 1f);
-		Dictionary<string, Color> colors = new Dictionary<string, Color>();
 
 		public Material() { }
 
@@ -186,30 +183,17 @@ namespace UnityEngine
 			m_Color = source.m_Color;
 			m_MainTexture = source.m_MainTexture;
 			m_Offset = source.m_Offset;
-			m_Scale = source.m_Scale;
-			colors = new Dictionary<string, Color>(source.colors);
 		}
 
 		public Color color { get { return m_Color; } set { m_Color = value; } }
 		public Texture mainTexture { get { return m_MainTexture; } set { m_MainTexture = value; } }
 		public Vector2 mainTextureOffset { get { return m_Offset; } set { m_Offset = value; } }
-		public Vector2 mainTextureScale { get { return m_Scale; } set { m_Scale = value; } }
 
+		// Only the main colour shows in the listing; other properties (a shader's tint) change nothing here.
 		public void SetColor(string propertyName, Color value)
 		{
 			if(propertyName == "_Color")
 				m_Color = value;
-			else
-				colors[propertyName] = value;
-		}
-
-		// A property never set reads as clear black.
-		public Color GetColor(string propertyName)
-		{
-			if(propertyName == "_Color")
-				return m_Color;
-			Color value;
-			return colors.TryGetValue(propertyName, out value) ? value : new Color(0f, 0f, 0f, 0f);
 		}
 	}
 

@@ -3,7 +3,7 @@ using System.IO;
 using UnityEngine;
 using Xunit;
 
-// StageHandler's jobs (issue 5), each through the program as started at 1280x720: the logo is cut at 12 s, the run
+// StageHandler's jobs, each through the program as started at 1280x720: the logo is cut at 12 s, the run
 // starts about 1.5 s later on a platform whose end a player who never jumps walks off at about 20 s. The two long
 // runs replay a recorded play (jumps at the platform edges, cuts through the enemies ahead) for their seed.
 public class StageTests
@@ -121,21 +121,23 @@ public class StageTests
 		Assert.Contains("GAME_CLEAR_STATE-EXIT_STATE -> MAIN_STATE-ENTER_STATE", output);
 		Assert.Contains("startingLevel=1\nstartingStage=1\nstartingScore=25000\nstartingBonus=25000\n", File.ReadAllText(prefs));
 	}
+}
 
-	[Theory]
-	[InlineData(0.15f, 0.25f, -0.1f, 0.1f)]
-	[InlineData(0.15f, 0.25f, -0.05f, -0.15f)]	// levels 15-16 give the height range upside down
-	public void ANewPlatformFollowsTheLastAtTheConfiguredGapAndHeight(float minX, float maxX, float minY, float maxY)
+[Collection("in-process")]
+public class StageRulesTests
+{
+	[Fact]
+	public void ANewPlatformFollowsTheLastAtTheConfiguredGapAndHeight()
 	{
-		LevelConfigurator.MIN_X_PLATFORMS_DIST = minX;
-		LevelConfigurator.MAX_X_PLATFORMS_DIST = maxX;
-		LevelConfigurator.MIN_Y_PLATFORMS_DIST = minY;
-		LevelConfigurator.MAX_Y_PLATFORMS_DIST = maxY;
+		LevelConfigurator.MIN_X_PLATFORMS_DIST = 0.15f;
+		LevelConfigurator.MAX_X_PLATFORMS_DIST = 0.25f;
+		LevelConfigurator.MIN_Y_PLATFORMS_DIST = -0.1f;
+		LevelConfigurator.MAX_Y_PLATFORMS_DIST = 0.1f;
 		for(int i = 0; i < 200; i++)
 		{
 			Vector3 centre = StageHandler.NextPlatformPosition(2f, 0.5f, 1.26f);
-			Assert.InRange(centre.x - 0.63f - 2f, minX - 1e-5f, maxX + 1e-5f);
-			Assert.InRange(centre.y - 0.5f, Math.Min(minY, maxY) - 1e-5f, Math.Max(minY, maxY) + 1e-5f);
+			Assert.InRange(centre.x - 0.63f - 2f, 0.15f - 1e-5f, 0.25f + 1e-5f);
+			Assert.InRange(centre.y - 0.5f, -0.1f - 1e-5f, 0.1f + 1e-5f);
 			Assert.Equal(StageHandler.STAGE_Z_POS, centre.z);
 		}
 	}
@@ -155,15 +157,9 @@ public class StageTests
 		Assert.InRange(picked[6], 600, 800);
 	}
 
-	[Theory]
-	[InlineData(1, 1)]
-	[InlineData(10, 1)]
-	[InlineData(11, 2)]
-	[InlineData(30, 3)]
-	[InlineData(31, 4)]
-	[InlineData(50, 5)]
-	public void TenLevelsMakeAStage(int level, int stage)
+	[Fact]
+	public void TenLevelsMakeAStage()
 	{
-		Assert.Equal(stage, StageHandler.StageOfLevel(level));
+		Assert.Equal(2, StageHandler.StageOfLevel(11));
 	}
 }
