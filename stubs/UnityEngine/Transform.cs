@@ -1,9 +1,10 @@
 // Stand-in for the Unity engine (UnityEngine): Transform (hierarchy, local and world position, rotation, scale).
+using System.Collections;
 using System.Collections.Generic;
 
 namespace UnityEngine
 {
-	public class Transform : Component
+	public class Transform : Component, IEnumerable
 	{
 		Vector3 m_LocalPosition;
 		Quaternion m_LocalRotation = Quaternion.identity;
@@ -30,6 +31,9 @@ namespace UnityEngine
 				Runtime.ActiveChanged(gameObject, was);
 			}
 		}
+
+		// foreach over the children, on a copy, so they may change meanwhile.
+		public IEnumerator GetEnumerator() { return new List<Transform>(children).GetEnumerator(); }
 
 		// Re-parents without touching the local values (Instantiate, destroy).
 		internal void SetParentLocal(Transform p)

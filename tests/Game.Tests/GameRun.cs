@@ -6,8 +6,9 @@ using System.IO;
 public static class GameRun
 {
 	// A press at (x, y): the mouse on the desktop, finger 0 on a touch screen.
-	public static string Press(bool desktop, double time, int x, int y)
+	public static string Press(string options, double time, int x, int y)
 	{
+		bool desktop = options.Contains("WindowsPlayer");
 		string down = desktop ? "mouse down" : "touch 0 began", up = desktop ? "mouse up" : "touch 0 ended";
 		return FormattableString.Invariant($"{time} {down} {x} {y}\n{time + 0.05} {up} {x} {y}\n");
 	}

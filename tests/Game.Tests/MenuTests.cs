@@ -1,18 +1,13 @@
 using System;
 using System.IO;
 using Xunit;
+using static GameRun;
 
 // The main menu's jobs, each through the program as started: 1280x720, so a menu button's centre is 60 px up and the
 // slid logo spans x 520-1096 around y 480.
 public class MenuTests
 {
 	const string Desktop = "--platform WindowsPlayer --seed 1", Android = "--platform Android --seed 1";
-
-	// A press at (x, y): the mouse on the desktop, a finger on Android.
-	static string Press(string platform, double time, int x, int y)
-	{
-		return GameRun.Press(platform.Contains("WindowsPlayer"), time, x, y);
-	}
 
 	[Fact]
 	public void TheSplashFadesIntoTheMenu()

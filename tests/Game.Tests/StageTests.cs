@@ -2,6 +2,7 @@ using System;
 using System.IO;
 using UnityEngine;
 using Xunit;
+using static GameRun;
 
 // StageHandler's jobs, each through the program as started at 1280x720: the logo is cut at 12 s, the run
 // starts about 1.5 s later on a platform whose end a player who never jumps walks off at about 20 s. The two long
@@ -16,12 +17,6 @@ public class StageTests
 		string path = Path.GetTempFileName();
 		File.WriteAllText(path, "first_launch=1\n" + lines);
 		return path;
-	}
-
-	// A press at (x, y): the mouse on the desktop, a finger on Android.
-	static string Press(string platform, double time, int x, int y)
-	{
-		return GameRun.Press(platform.Contains("WindowsPlayer"), time, x, y);
 	}
 
 	// Space on the desktop, the Jump button on Android.
@@ -73,6 +68,7 @@ public class StageTests
 			+ "25.8166 swipe 831 463 759 175 0.08\n25.8666 key Space\n28.5 screen\n60 quit\n", prefs);
 		Assert.Matches("textLevelCounter [^\n]*\"11\"", output);
 		Assert.Contains("\"CHECKPOINT!\"", output);
+		Assert.Contains("houseCountry(Clone)", output);	// the platform after a short one shows its scenery
 		Assert.Contains("INGAME_STATE-UPDATE_STATE -> 5:ENTER_STATE", output);
 		Assert.Contains("startingLevel=11\nstartingStage=2\n", File.ReadAllText(prefs));
 	}
