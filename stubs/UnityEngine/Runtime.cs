@@ -240,6 +240,8 @@ namespace UnityEngine
 		internal static void DestroyDue()
 		{
 			List<KeyValuePair<Object, double>> due = destroyQueue.FindAll(e => Time.now >= e.Value - 1e-9);
+			if(due.Count == 0)
+				return;	// nothing is marked destroyed, so there is nothing to compact
 			destroyQueue.RemoveAll(e => Time.now >= e.Value - 1e-9);
 			foreach(KeyValuePair<Object, double> e in due)
 				DestroyNow(e.Key);
