@@ -47,8 +47,8 @@ public class EnemyA01Generator : MonoBehaviour
 		// one.
 		if(enemyCount == 0 && LevelConfigurator.ENEMY_A01_COUNT > 0) { enemyCount = 1; }
 		
-		// 1 / enemyCount is integer division: 0 for counts above 1, so the interval is 0.1 s.
-		enemyFrequency = 1 / enemyCount + 0.1f;
+		// One second shared among the enemies, plus 0.1 s: 0.6 s apart for two, 0.3 s for five.
+		enemyFrequency = 1f / enemyCount + 0.1f;
 	}
 	
 	public void Update() {

@@ -75,8 +75,8 @@ public class EnemyA01GeneratorEffect : MonoBehaviour
 			scaleVector.x = scaleVector.x - factor;
 			scaleVector.y = scaleVector.z = scaleVector.x;
 			objectTransform.localScale = scaleVector;
-			// Clamps only the stored vector; the negative scale was already applied this frame.
-			if(scaleVector.x < 0 ) { scaleVector.x = scaleVector.y = scaleVector.z = 0; }
+			// Clamped at zero and applied again, so no negative (mirrored) scale stays on the vortex.
+			if(scaleVector.x < 0 ) { scaleVector.x = scaleVector.y = scaleVector.z = 0; objectTransform.localScale = scaleVector; }
 			
 			if(objectRenderer.material.color.a > 0) {
 				// Alpha falls by one per second, so an opaque vortex fades in about one second.

@@ -365,7 +365,7 @@ public class EnemyAerial : MonoBehaviour
 			if (otherLayer == StageHandler.SHURIKEN) {
 				// Shurikens need the LIVE state. Bombs, below, also hit an enemy still in the BORN
 				// frame.
-				if (enemyState == LIVE && !(sliceScript.isSlicingStarted)) {
+				if (enemyState == LIVE && (sliceScript == null || !(sliceScript.isSlicingStarted))) {
 					if (other.CompareTag("normal")) {
 						enemyLifePoints -= PlayerHandler.SHURIKEN_DMG;
 					} else {
@@ -387,7 +387,7 @@ public class EnemyAerial : MonoBehaviour
 					}
 				}
 			} else if (otherLayer == StageHandler.BOMB) {
-				if (enemyState != DEAD && !(sliceScript.isSlicingStarted)) {
+				if (enemyState != DEAD && (sliceScript == null || !(sliceScript.isSlicingStarted))) {
 					enemyLifePoints -= PlayerHandler.BOMB_DMG;
 					isEnemyDamaged = true;
 					enemyDamagedTimer = 0;

@@ -760,7 +760,7 @@ public class EnemyTerrestrial : MonoBehaviour
 			{
 				// Projectiles are ignored once slicing has started, so a sliced enemy is not also
 				// killed and scored a second time.
-				if( sliceScript.isSlicingStarted == false )
+				if( sliceScript == null || sliceScript.isSlicingStarted == false )
 				{
 					if( other.CompareTag( "normal" ) )
 						enemyLifePoints -= PlayerHandler.SHURIKEN_DMG;
@@ -786,7 +786,7 @@ public class EnemyTerrestrial : MonoBehaviour
 			}
 			else if( otherLayer == StageHandler.BOMB && enemyState == LIVE && PlayerHandler.playerState == PlayerHandler.LIVE )
 			{
-				if( sliceScript.isSlicingStarted == false )
+				if( sliceScript == null || sliceScript.isSlicingStarted == false )
 				{
 					enemyLifePoints -= PlayerHandler.BOMB_DMG;
 					isEnemyDamaged = true;

@@ -257,7 +257,7 @@ public class FingerHandler : MonoBehaviour {
 								slicerTransform.position = screenToWorldPoint;
 							}
 						}
-						else if(touches[i].phase == TouchPhase.Ended) {		
+						else if(touches[i].phase == TouchPhase.Ended || touches[i].phase == TouchPhase.Canceled) {		
 							if(isSlicerEnabled) {
 								slicerState = END_SLICE;
 

@@ -723,8 +723,8 @@ public class LevelConfigurator : MonoBehaviour {
 			{
 				MIN_X_PLATFORMS_DIST=0.15f;
 				MAX_X_PLATFORMS_DIST=0.25f;
-				MIN_Y_PLATFORMS_DIST=-0.05f;
-				MAX_Y_PLATFORMS_DIST=-0.15f;
+				MIN_Y_PLATFORMS_DIST=-0.15f;
+				MAX_Y_PLATFORMS_DIST=-0.05f;
 				
 				PLATFORM_01_PREF=0;
 				PLATFORM_02_PREF=15;

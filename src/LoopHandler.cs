@@ -209,6 +209,7 @@ public class LoopHandler : MonoBehaviour
 		case RuntimePlatform.OSXWebPlayer:
 		case RuntimePlatform.WindowsPlayer:
 		case RuntimePlatform.WindowsWebPlayer:
+		default:
 			devicePlatform = PLATFORM_DESKTOP;
 			break;
 		}
@@ -421,7 +422,7 @@ public class LoopHandler : MonoBehaviour
 					if(!ignoreTouch)
 						currentFingerID = -1;
 				}
-				else if(Input.touches[i].phase == TouchPhase.Canceled)
+				else if(Input.touches[i].phase == TouchPhase.Ended || Input.touches[i].phase == TouchPhase.Canceled)
 					currentFingerID = -1;
 			}
 		}
@@ -549,7 +550,7 @@ public class LoopHandler : MonoBehaviour
 					loopNewState = NONE;
 					
 					Debug.Log("SPLASH_STATE-EXIT_STATE -> MAIN_STATE-ENTER_STATE");
-					Debug.Log("(Memory Allocated: " + GC.GetTotalMemory(true) / 1048576 + "." + GC.GetTotalMemory(true) % 1048576 + "MB)");
+					Debug.Log("(Memory Allocated: " + GC.GetTotalMemory(true) / 1048576f + "MB)");
 				}
 			}
 		}
@@ -1053,7 +1054,7 @@ public class LoopHandler : MonoBehaviour
 						loopNewState = NONE;
 						
 						Debug.Log("MAIN_STATE-EXIT_STATE -> INGAME_STATE-ENTER_STATE");
-						Debug.Log("(Memory Allocated: " + GC.GetTotalMemory(true) / 1048576 + "." + GC.GetTotalMemory(true) % 1048576 + "MB)");
+						Debug.Log("(Memory Allocated: " + GC.GetTotalMemory(true) / 1048576f + "MB)");
 					}
 				}
 				else if(loopNewState == CREDITS_STATE)
@@ -1078,7 +1079,7 @@ public class LoopHandler : MonoBehaviour
 					loopNewState = NONE;
 					
 					Debug.Log("MAIN_STATE-EXIT_STATE -> CREDITS_STATE-ENTER_STATE");
-					Debug.Log("(Memory Allocated: " + GC.GetTotalMemory(true) / 1048576 + "." + GC.GetTotalMemory(true) % 1048576 + "MB)");
+					Debug.Log("(Memory Allocated: " + GC.GetTotalMemory(true) / 1048576f + "MB)");
 				}
 			}
 		}
@@ -1138,7 +1139,7 @@ public class LoopHandler : MonoBehaviour
 				loopNewState = NONE;
 				
 				Debug.Log("CREDITS_STATE-EXIT_STATE -> MAIN_STATE-ENTER_STATE");
-				Debug.Log("(Memory Allocated: " + GC.GetTotalMemory(true) / 1048576 + "." + GC.GetTotalMemory(true) % 1048576 + "MB)");
+				Debug.Log("(Memory Allocated: " + GC.GetTotalMemory(true) / 1048576f + "MB)");
 			}
 		}
 		else if(loopMainState == INGAME_STATE)
@@ -1300,7 +1301,7 @@ public class LoopHandler : MonoBehaviour
 				loopNewState = NONE;
 				
 				Debug.Log("INGAME_STATE-UPDATE_STATE -> " + loopMainState + ":ENTER_STATE");
-				Debug.Log("(Memory Allocated: " + GC.GetTotalMemory(true) / 1048576 + "." + GC.GetTotalMemory(true) % 1048576 + "MB)");
+				Debug.Log("(Memory Allocated: " + GC.GetTotalMemory(true) / 1048576f + "MB)");
 			}
 		}
 		else if(loopMainState == PAUSE_STATE)
@@ -1372,7 +1373,7 @@ public class LoopHandler : MonoBehaviour
 					loopNewState = NONE;
 					
 					Debug.Log("PAUSE_STATE-EXIT_STATE -> INGAME_STATE-ENTER_STATE");
-					Debug.Log("(Memory Allocated: " + GC.GetTotalMemory(true) / 1048576 + "." + GC.GetTotalMemory(true) % 1048576 + "MB)");
+					Debug.Log("(Memory Allocated: " + GC.GetTotalMemory(true) / 1048576f + "MB)");
 				}
 				else if(loopNewState == MAIN_STATE)
 				{
@@ -1401,7 +1402,7 @@ public class LoopHandler : MonoBehaviour
 						loopNewState = NONE;
 						
 						Debug.Log("PAUSE_STATE-EXIT_STATE ->" + loopMainState + "-ENTER_STATE");
-						Debug.Log("(Memory Allocated: " + GC.GetTotalMemory(true) / 1048576 + "." + GC.GetTotalMemory(true) % 1048576 + "MB)");
+						Debug.Log("(Memory Allocated: " + GC.GetTotalMemory(true) / 1048576f + "MB)");
 					}
 				}
 			}
@@ -1512,7 +1513,7 @@ public class LoopHandler : MonoBehaviour
 							loopNewState = NONE;
 							
 							Debug.Log("GAMEOVER_STATE-EXIT_STATE -> INGAME_STATE-ENTER_STATE");
-							Debug.Log("(Memory Allocated: " + GC.GetTotalMemory(true) / 1048576 + "." + GC.GetTotalMemory(true) % 1048576 + "MB)");
+							Debug.Log("(Memory Allocated: " + GC.GetTotalMemory(true) / 1048576f + "MB)");
 						}
 						
 						timer1 += deltaTime;
@@ -1541,7 +1542,7 @@ public class LoopHandler : MonoBehaviour
 						loopNewState = NONE;
 						
 						Debug.Log("GAMEOVER_STATE-EXIT_STATE -> MAIN_STATE-ENTER_STATE");
-						Debug.Log("(Memory Allocated: " + GC.GetTotalMemory(true) / 1048576 + "." + GC.GetTotalMemory(true) % 1048576 + "MB)");
+						Debug.Log("(Memory Allocated: " + GC.GetTotalMemory(true) / 1048576f + "MB)");
 					}
 				}
 			}
@@ -1644,7 +1645,7 @@ public class LoopHandler : MonoBehaviour
 					loopNewState = NONE;
 					
 					Debug.Log("GAME_CLEAR_STATE-EXIT_STATE -> MAIN_STATE-ENTER_STATE");
-					Debug.Log("(Memory Allocated: " + GC.GetTotalMemory(true) / 1048576 + "." + GC.GetTotalMemory(true) % 1048576 + "MB)");
+					Debug.Log("(Memory Allocated: " + GC.GetTotalMemory(true) / 1048576f + "MB)");
 				}
 			}
 		}

@@ -952,7 +952,7 @@ public class PlayerHandler : MonoBehaviour
                     // The aura fades in at 2 alpha per second, which takes 0.5 s from 0 to 1. It
                     // shows while the slicer is enabled or the charged message is up; otherwise it
                     // fades out at the same rate. The renderer is switched on only when starting
-                    // from alpha 0.
+                    // from alpha 0, and off in the step that fades it to 0.
                     if (FingerHandler.isSlicerEnabled || !(textChargedMsgTimer < 0))
                     {
                         if (!(tintColor.a >= 1.0f))
@@ -968,7 +968,7 @@ public class PlayerHandler : MonoBehaviour
                     else
                         if (!(tintColor.a <= 0))
                     {
-                        if (tintColor.a == 0)
+                        if (tintColor.a <= deltaTime * 2)
                             auraRenderer.enabled = false;
                         tintColor.a -= deltaTime * 2;
                         if (!(tintColor.a > 0))
@@ -1182,11 +1182,10 @@ public class PlayerHandler : MonoBehaviour
                         // For ghost tiles, a landing counts only if the last jump peaked above the
                         // tile top, after subtracting the foot offset. A plain fall always lands.
                         // This lets the hero jump up through a ghost tile from below. The
-                        // subtraction changes playerLastJumpMaxYPos itself, so each contact lowers
-                        // it further.
-                        playerLastJumpMaxYPos -= (-playerPlatformCollider.center.y + playerPlatformCollider.extents.y) * playerTransform.localScale.y;
+                        // recorded apex itself is left as it is for the next contact.
+                        float jumpMaxFeetY = playerLastJumpMaxYPos - (-playerPlatformCollider.center.y + playerPlatformCollider.extents.y) * playerTransform.localScale.y;
                         float platformTopY = currentPlatformTransform.position.y + ((currentPlatformCollider.center.y + currentPlatformCollider.extents.y) * currentPlatformTransform.localScale.y);
-                        if (playerLastJumpMaxYPos >= platformTopY || jumpState == FALLING)
+                        if (jumpMaxFeetY >= platformTopY || jumpState == FALLING)
                         {
                             // Only a landing after an extra jump (a jump count past 2) uses up an
                             // extra jump. When none are left, the double-jump limit is restored.

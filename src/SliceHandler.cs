@@ -202,9 +202,8 @@ public class SliceHandler : MonoBehaviour
 		// bonus.
 		sliceCount--;
 		isSlicingStarted	= true;
-		// Subtracting keeps the leftover time instead of resetting it. For example, 0.5 s becomes
-		// 0.3 s, which is still above 0.2, so the next slice is accepted at once.
-		sliceTimer		   -= SLICE_TTL;
+		// Reset, so time that built up while idle does not let several slices through at once.
+		sliceTimer			= 0;
     	sliceVector			= sliceVec;
    		
    		float angle;

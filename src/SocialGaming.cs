@@ -160,6 +160,7 @@ public class SocialGaming : MonoBehaviour
 		// The id is stored after the state change, and PlayerAuthenticated builds its storage keys
 		// from it.
 		playerIdentifier = user_id;
+		PlayerAuthenticated();
 	}
 	
 	static public void UserSignedOutEvent()

@@ -143,7 +143,7 @@ public class TenguSpear : MonoBehaviour {
 			if(layerInt == StageHandler.SHURIKEN) {				
 				// Only shurikens tagged "super" kill the spear, and never once slicing has
 				// started.
-				if(!sliceScript.isSlicingStarted && other.CompareTag("super")) {
+				if((sliceScript == null || !sliceScript.isSlicingStarted) && other.CompareTag("super")) {
 					enemyState = EnemyAerial.DEAD;
 					// Destroying the collider before scoring stops further trigger hits on the
 					// same spear.
@@ -153,7 +153,7 @@ public class TenguSpear : MonoBehaviour {
 				}
 			}
 			else if (layerInt == StageHandler.BOMB) {
-				if(!sliceScript.isSlicingStarted) {
+				if(sliceScript == null || !sliceScript.isSlicingStarted) {
 					enemyState = EnemyAerial.DEAD;
 					Destroy(objectCollider);
 					AddScore(false);

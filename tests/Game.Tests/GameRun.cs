@@ -5,10 +5,10 @@ using System.IO;
 // Runs the built game as its users start it, each run in its own process with its own prefs file.
 public static class GameRun
 {
-	// A press at (x, y): the mouse on the desktop, finger 0 on a touch screen.
+	// A press at (x, y): the mouse on the desktop or in the editor, finger 0 on a touch screen.
 	public static string Press(string options, double time, int x, int y)
 	{
-		bool desktop = options.Contains("WindowsPlayer");
+		bool desktop = options.Contains("Windows");
 		string down = desktop ? "mouse down" : "touch 0 began", up = desktop ? "mouse up" : "touch 0 ended";
 		return FormattableString.Invariant($"{time} {down} {x} {y}\n{time + 0.05} {up} {x} {y}\n");
 	}

@@ -21,6 +21,7 @@ public class MenuTests
 	[Theory]
 	[InlineData(Desktop)]
 	[InlineData(Android)]
+	[InlineData("--platform WindowsEditor --seed 1")]	// a platform the game does not name takes the desktop's mouse
 	public void CreditsOpenAndBackOrEscapeReturns(string platform)
 	{
 		string output = GameRun.Run(platform, Press(platform, 8, 1168, 60) + "10 screen\n" + Press(platform, 11, 1168, 60)
@@ -76,7 +77,9 @@ public class MenuTests
 	[InlineData(Android)]
 	public void ASwipeAcrossTheLogoStartsAGameATapDoesNot(string platform)
 	{
-		string output = GameRun.Run(platform, "8 swipe 400 480 1200 480 0.3\n12 screen\n13 quit\n");
+		// On Android a touch that the system cancels first ends its slice, so the next finger cuts.
+		string cancelled = platform == Android ? "7 touch 1 began 640 650\n7.1 touch 1 canceled 640 650\n" : "";
+		string output = GameRun.Run(platform, cancelled + "8 swipe 400 480 1200 480 0.3\n12 screen\n13 quit\n");
 		Assert.Contains("MAIN_STATE-EXIT_STATE -> INGAME_STATE-ENTER_STATE", output);
 		Assert.Contains("music: tema2.1_A_final", output);	// played once StageHandler.Init has run
 		output = GameRun.Run(platform, Press(platform, 8, 640, 650) + "11 screen\n11.5 quit\n");

@@ -28,6 +28,20 @@ public class ScoreRulesTests
 	}
 
 	[Fact]
+	public void ASignInLoadsThePlayersSavedBacklog()
+	{
+		PlayerPrefs.SetInt("p2-highscore", 700);
+		PlayerPrefs.SetInt("p2-kills", 9);
+
+		SocialGaming.AuthenticationSucceededEvent("p2");
+
+		Assert.Equal(SocialGaming.CONNECTED, SocialGaming.state);
+		Assert.Equal(700, SocialGaming.scoreToPost);
+		Assert.Equal(0, SocialGaming.coinsToPost);
+		Assert.Equal(9, SocialGaming.killsToPost);
+	}
+
+	[Fact]
 	public void AFailedPostKeepsTheLargerPendingValue()
 	{
 		SocialGaming.playerIdentifier = "p1";

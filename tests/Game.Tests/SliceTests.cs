@@ -77,10 +77,11 @@ public class SliceJobTests
 		string output = Run(3, Jumps(13.86, 15.98, 20.3) + "13.5 screen\n" + screens + "23.5 quit\n");
 		List<string> shown = Screens(output);
 
-		// The runner closes in faster than the chest beside it scrolls; the vortex throws its flyers.
+		// The runner closes in faster than the chest beside it scrolls; the vortex throws its two flyers 0.6 s apart.
 		Assert.True(X(shown[0], "enemyT01(Clone)") - X(shown[1], "enemyT01(Clone)") > X(shown[0], "chestSmall(Clone)") - X(shown[1], "chestSmall(Clone)"));
 		Assert.Contains("vortex [", shown[0]);
-		Assert.Contains("enemyA01(Clone) [", shown[1]);
+		Assert.Equal(1, Count(shown[0], "enemyA01(Clone) ["));
+		Assert.Equal(2, Count(shown[1], "enemyA01(Clone) ["));
 		// Game over while the player still stands on its platform: the touches, not a fall, ended it.
 		string before = Screens(output.Substring(0, output.IndexOf("INGAME_STATE-UPDATE_STATE -> 5:ENTER_STATE")))[^1];
 		Assert.Matches("player\\(Clone\\) \\[\\d+,2[0-9]{2} ", before);
@@ -90,11 +91,11 @@ public class SliceJobTests
 	public void AnEmptySwordThrowsStarsThatKillAndTheirSoulsRechargeIt()
 	{
 		string output = Run(3, "11.5 swipe 300 690 1250 660 3.6\n" + Jumps(13.86, 15.98, 20.3, 25.17)
-			+ "15.25 screen\n17 screen\n27 screen\n27.1 touch 0 began 640 650\n27.15 touch 0 ended 640 650\n27.3 screen\n27.4 quit\n");
+			+ "15.25 screen\n17 screen\n27.5 screen\n27.6 touch 0 began 640 650\n27.65 touch 0 ended 640 650\n27.8 screen\n27.9 quit\n");
 		List<string> shown = Screens(output);
 
 		Assert.Contains("arm [", shown[0]);					// the throwing arm: the sword ran out
-		Assert.Equal(X(shown[0], "enemyT01(Clone)"), X(shown[0], "soul(Clone)"));	// a star killed the runner
+		Assert.Contains("soul(Clone) [" + X(shown[0], "enemyT01(Clone)") + ",", shown[0]);	// a star killed the runner
 		Assert.Contains("shuriken(Clone) [", shown[1]);
 		Assert.Contains("\"CHARGED!\"", shown[2]);				// souls brought the charge back
 		Assert.DoesNotContain("arm [", shown[3]);				// and a touch takes the sword again

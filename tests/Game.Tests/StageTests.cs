@@ -78,7 +78,8 @@ public class StageTests
 	[InlineData(Android)]
 	public void PauseResumesAndLeavesForTheMenuAndSendingTheAppAwayPauses(string platform)
 	{
-		string output = GameRun.Run(platform, Start + Press(platform, 16, 1227, 46) + "16.5 screen\n" + Press(platform, 17, 1062, 84)
+		// On Android, Resume is pressed with another finger than Pause.
+		string output = GameRun.Run(platform, Start + Press(platform, 16, 1227, 46) + "16.5 screen\n" + Press(platform, 17, 1062, 84).Replace("touch 0", "touch 1")
 			+ "18 pause\n18.5 resume\n19 screen\n" + Press(platform, 19.5, 218, 84) + "23 screen\n23.5 quit\n", Prefs("howToOn=0\n"));
 		Assert.Contains("\"Pause\"", output);
 		Assert.Contains("PAUSE_STATE-EXIT_STATE -> INGAME_STATE-ENTER_STATE", output);
