@@ -74,9 +74,9 @@ public class EnemyA01GeneratorEffect : MonoBehaviour
 			factor = dTime*SCALE_SPEED;
 			scaleVector.x = scaleVector.x - factor;
 			scaleVector.y = scaleVector.z = scaleVector.x;
+			// Clamped at zero before it is applied, so the vortex never takes a negative (mirrored) scale.
+			if(scaleVector.x < 0 ) { scaleVector.x = scaleVector.y = scaleVector.z = 0; }
 			objectTransform.localScale = scaleVector;
-			// Clamped at zero and applied again, so no negative (mirrored) scale stays on the vortex.
-			if(scaleVector.x < 0 ) { scaleVector.x = scaleVector.y = scaleVector.z = 0; objectTransform.localScale = scaleVector; }
 			
 			if(objectRenderer.material.color.a > 0) {
 				// Alpha falls by one per second, so an opaque vortex fades in about one second.
