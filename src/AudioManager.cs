@@ -249,19 +249,19 @@ public class AudioManager : MonoBehaviour
 		{
 			return;
 		}
-		float num = Time.deltaTime;
+		float deltaTime = Time.deltaTime;
 		// Caps the step at 1/16 s so one long frame cannot jump a fade or throttle timer. For
 		// example, a 0.2 s hitch counts as 0.0625 s, taking only 0.125 off the volume at the
 		// fade-out-then-play rate.
-		if (num >= 0.0625f)
+		if (deltaTime >= 0.0625f)
 		{
-			num = 0.0625f;
+			deltaTime = 0.0625f;
 		}
 		// Fade-out-then-play drops the volume by 2 per second, so a full volume of 1 reaches 0 in
 		// 0.5 s. The state then switches to fade-in, which raises it again at the same rate.
 		if (AudioManager.fadeState == AudioManager.MUSIC_FADE_OUT_THEN_PLAY)
 		{
-			AudioManager.aSourceMusic.volume = AudioManager.aSourceMusic.volume - num * 2;
+			AudioManager.aSourceMusic.volume = AudioManager.aSourceMusic.volume - deltaTime * 2;
 			if (AudioManager.aSourceMusic.volume <= 0)
 			{
 				AudioManager.aSourceMusic.volume = (float)0;
@@ -289,7 +289,7 @@ public class AudioManager : MonoBehaviour
 		}
 		else if (AudioManager.fadeState == AudioManager.MUSIC_FADE_OUT_THEN_PAUSE)
 		{
-			AudioManager.aSourceMusic.volume = AudioManager.aSourceMusic.volume - num * 6;
+			AudioManager.aSourceMusic.volume = AudioManager.aSourceMusic.volume - deltaTime * 6;
 			if (AudioManager.aSourceMusic.volume <= 0)
 			{
 				AudioManager.aSourceMusic.volume = (float)0;
@@ -315,7 +315,7 @@ public class AudioManager : MonoBehaviour
 		}
 		else if (AudioManager.fadeState == AudioManager.MUSIC_FADE_OUT_THEN_STOP)
 		{
-			AudioManager.aSourceMusic.volume = AudioManager.aSourceMusic.volume - num * 6;
+			AudioManager.aSourceMusic.volume = AudioManager.aSourceMusic.volume - deltaTime * 6;
 			if (AudioManager.aSourceMusic.volume <= 0)
 			{
 				AudioManager.aSourceMusic.volume = (float)0;
@@ -341,7 +341,7 @@ public class AudioManager : MonoBehaviour
 		{
 			// Fade-in climbs back to the volume captured in Awake, not to 1, and clamps there so
 			// it does not overshoot.
-			AudioManager.aSourceMusic.volume = AudioManager.aSourceMusic.volume + num * 2;
+			AudioManager.aSourceMusic.volume = AudioManager.aSourceMusic.volume + deltaTime * 2;
 			if (AudioManager.aSourceMusic.volume >= AudioManager.defaultMusicVolume)
 			{
 				AudioManager.aSourceMusic.volume = AudioManager.defaultMusicVolume;
@@ -353,19 +353,19 @@ public class AudioManager : MonoBehaviour
 		// The swosh timer is measured against the TTL of the current sword strength.
 		if (AudioManager.swordSwoshTimer != -1f && AudioManager.swordSwoshTimer < AudioManager.SWORD_SWOSH_SFX_TTL && PlayerHandler.swordDamage == PlayerHandler.SWORD_DMG)
 		{
-			AudioManager.swordSwoshTimer = AudioManager.swordSwoshTimer + num;
+			AudioManager.swordSwoshTimer = AudioManager.swordSwoshTimer + deltaTime;
 		}
 		else if (AudioManager.swordSwoshTimer != -1f && AudioManager.swordSwoshTimer < AudioManager.SWORD_POW_SWOSH_SFX_TTL && PlayerHandler.swordDamage == PlayerHandler.SUPER_SWORD_DMG)
 		{
-			AudioManager.swordSwoshTimer = AudioManager.swordSwoshTimer + num;
+			AudioManager.swordSwoshTimer = AudioManager.swordSwoshTimer + deltaTime;
 		}
 		if (AudioManager.crashChestTimer != -1f && AudioManager.crashChestTimer < AudioManager.CRASH_CHEST_SFX_TTL)
 		{
-			AudioManager.crashChestTimer = AudioManager.crashChestTimer + num;
+			AudioManager.crashChestTimer = AudioManager.crashChestTimer + deltaTime;
 		}
 		if (AudioManager.tigerRunTimer != -1f && AudioManager.tigerRunTimer < AudioManager.TIGER_RUN_SFX_TTL)
 		{
-			AudioManager.tigerRunTimer = AudioManager.tigerRunTimer + num;
+			AudioManager.tigerRunTimer = AudioManager.tigerRunTimer + deltaTime;
 		}
 	}
 
@@ -468,16 +468,16 @@ public class AudioManager : MonoBehaviour
 					}
 					// The integer overload of Random.Range excludes its upper bound, so this
 					// yields 0, 1 or 2 and one branch always matches.
-					int num = Random.Range(0, 3);
-					if (num == 0)
+					int clipIndex = Random.Range(0, 3);
+					if (clipIndex == 0)
 					{
 						AudioManager.aSourceSounds.PlayOneShot(AudioManager.swordSwosh01SFX);
 					}
-					else if (num == 1)
+					else if (clipIndex == 1)
 					{
 						AudioManager.aSourceSounds.PlayOneShot(AudioManager.swordSwosh02SFX);
 					}
-					else if (num == 2)
+					else if (clipIndex == 2)
 					{
 						AudioManager.aSourceSounds.PlayOneShot(AudioManager.swordSwosh03SFX);
 					}
@@ -498,16 +498,16 @@ public class AudioManager : MonoBehaviour
 		}
 		else if (fx == AudioManager.SWORD_HIT)
 		{
-			int num = Random.Range(0, 3);
-			if (num == 0)
+			int clipIndex = Random.Range(0, 3);
+			if (clipIndex == 0)
 			{
 				AudioManager.aSourceSounds.PlayOneShot(AudioManager.swordHit01SFX);
 			}
-			else if (num == 1)
+			else if (clipIndex == 1)
 			{
 				AudioManager.aSourceSounds.PlayOneShot(AudioManager.swordHit02SFX);
 			}
-			else if (num == 2)
+			else if (clipIndex == 2)
 			{
 				AudioManager.aSourceSounds.PlayOneShot(AudioManager.swordHit03SFX);
 			}
@@ -526,16 +526,16 @@ public class AudioManager : MonoBehaviour
 		}
 		else if (fx == AudioManager.SQUASH)
 		{
-			int num = Random.Range(0, 3);
-			if (num == 0)
+			int clipIndex = Random.Range(0, 3);
+			if (clipIndex == 0)
 			{
 				AudioManager.aSourceSounds.PlayOneShot(AudioManager.squash01SFX);
 			}
-			else if (num == 1)
+			else if (clipIndex == 1)
 			{
 				AudioManager.aSourceSounds.PlayOneShot(AudioManager.squash02SFX);
 			}
-			else if (num == 2)
+			else if (clipIndex == 2)
 			{
 				AudioManager.aSourceSounds.PlayOneShot(AudioManager.squash03SFX);
 			}
@@ -547,20 +547,20 @@ public class AudioManager : MonoBehaviour
 		else if (fx == AudioManager.CRASH_BAMBOO)
 		{
 			// Upper bound 4 is exclusive, giving an even pick among the four bamboo clips.
-			int num = Random.Range(0, 4);
-			if (num == 0)
+			int clipIndex = Random.Range(0, 4);
+			if (clipIndex == 0)
 			{
 				AudioManager.aSourceSounds.PlayOneShot(AudioManager.crashBamboo01SFX);
 			}
-			else if (num == 1)
+			else if (clipIndex == 1)
 			{
 				AudioManager.aSourceSounds.PlayOneShot(AudioManager.crashBamboo02SFX);
 			}
-			else if (num == 2)
+			else if (clipIndex == 2)
 			{
 				AudioManager.aSourceSounds.PlayOneShot(AudioManager.crashBamboo03SFX);
 			}
-			else if (num == 3)
+			else if (clipIndex == 3)
 			{
 				AudioManager.aSourceSounds.PlayOneShot(AudioManager.crashBamboo04SFX);
 			}
