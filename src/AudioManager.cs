@@ -264,7 +264,7 @@ public class AudioManager : MonoBehaviour
 			AudioManager.aSourceMusic.volume = AudioManager.aSourceMusic.volume - deltaTime * 2;
 			if (AudioManager.aSourceMusic.volume <= 0)
 			{
-				AudioManager.aSourceMusic.volume = (float)0;
+				AudioManager.aSourceMusic.volume = 0;
 				AudioManager.fadeState = AudioManager.MUSIC_FADE_IN;
 				// NONE here means the requested clip was already loaded, so the clip is left
 				// alone. Play below then only starts the source if it is not already playing.
@@ -292,7 +292,7 @@ public class AudioManager : MonoBehaviour
 			AudioManager.aSourceMusic.volume = AudioManager.aSourceMusic.volume - deltaTime * 6;
 			if (AudioManager.aSourceMusic.volume <= 0)
 			{
-				AudioManager.aSourceMusic.volume = (float)0;
+				AudioManager.aSourceMusic.volume = 0;
 				AudioManager.fadeState = AudioManager.NONE;
 				// The clip is swapped before pausing, so a later resume plays the newly chosen
 				// track.
@@ -318,7 +318,7 @@ public class AudioManager : MonoBehaviour
 			AudioManager.aSourceMusic.volume = AudioManager.aSourceMusic.volume - deltaTime * 6;
 			if (AudioManager.aSourceMusic.volume <= 0)
 			{
-				AudioManager.aSourceMusic.volume = (float)0;
+				AudioManager.aSourceMusic.volume = 0;
 				AudioManager.fadeState = AudioManager.NONE;
 				if (AudioManager.currentMusic != AudioManager.NONE)
 				{
@@ -464,7 +464,7 @@ public class AudioManager : MonoBehaviour
 					}
 					else if (AudioManager.swordSwoshTimer == -1f)
 					{
-						AudioManager.swordSwoshTimer = (float)0;
+						AudioManager.swordSwoshTimer = 0;
 					}
 					// The integer overload of Random.Range excludes its upper bound, so this
 					// yields 0, 1 or 2 and one branch always matches.
@@ -491,7 +491,7 @@ public class AudioManager : MonoBehaviour
 				}
 				else if (AudioManager.swordSwoshTimer == -1f)
 				{
-					AudioManager.swordSwoshTimer = (float)0;
+					AudioManager.swordSwoshTimer = 0;
 				}
 				AudioManager.aSourceSounds.PlayOneShot(AudioManager.swordPowSwoshSFX);
 			}
@@ -577,7 +577,7 @@ public class AudioManager : MonoBehaviour
 				}
 				else if (AudioManager.crashChestTimer == -1f)
 				{
-					AudioManager.crashChestTimer = (float)0;
+					AudioManager.crashChestTimer = 0;
 				}
 				AudioManager.aSourceSounds.PlayOneShot(AudioManager.crashChestSFX);
 			}
@@ -606,7 +606,7 @@ public class AudioManager : MonoBehaviour
 				}
 				else if (AudioManager.tigerRunTimer == -1f)
 				{
-					AudioManager.tigerRunTimer = (float)0;
+					AudioManager.tigerRunTimer = 0;
 				}
 				AudioManager.aSourceSounds.PlayOneShot(AudioManager.tigerRunSFX);
 			}

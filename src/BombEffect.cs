@@ -37,7 +37,7 @@ public class BombEffect : MonoBehaviour
 		tintColor01 = new Color(1f, 1f, 1f, 1f);
 		tintColor02 = new Color(1f, 1f, 1f, 1f);
 		tintColor03 = new Color(1f, 1f, 1f, 1f);
-		tintColor04 = new Color(1f, (float)0, (float)0, 1f);
+		tintColor04 = new Color(1f, 0, 0, 1f);
 	}
 
 	public virtual void Update()
@@ -66,7 +66,7 @@ public class BombEffect : MonoBehaviour
 		{
 			// Rings grow 12 units per second until the x scale reaches 12. From a starting scale
 			// of 0 that takes 1 s; a larger start reaches it sooner.
-			this.exp01Transform.localScale = this.exp01Transform.localScale + new Vector3(deltaTime * 12, deltaTime * 12, (float)0);
+			this.exp01Transform.localScale = this.exp01Transform.localScale + new Vector3(deltaTime * 12, deltaTime * 12, 0);
 			if (this.exp01Transform.localScale.x >= 12f)
 			{
 				this.exp01State = BombEffect.SCALE_DW;
@@ -77,7 +77,7 @@ public class BombEffect : MonoBehaviour
 			// While shrinking at 14 per second, alpha drops by 2 per second, so a ring vanishes
 			// 0.5 s after peaking. The scale has shrunk by about 7 by then, so it stays positive
 			// when the peak is 12.
-			this.exp01Transform.localScale = this.exp01Transform.localScale - new Vector3(deltaTime * 14, deltaTime * 14, (float)0);
+			this.exp01Transform.localScale = this.exp01Transform.localScale - new Vector3(deltaTime * 14, deltaTime * 14, 0);
 			this.tintColor01.a = this.tintColor01.a - deltaTime * 2;
 			// Writing through material gives each renderer its own copy, so fading this ring
 			// leaves other users of the shared material untouched. The shader must expose a
@@ -90,7 +90,7 @@ public class BombEffect : MonoBehaviour
 		}
 		if (this.exp02State == BombEffect.SCALE_UP)
 		{
-			this.exp02Transform.localScale = this.exp02Transform.localScale + new Vector3(deltaTime * 12, deltaTime * 12, (float)0);
+			this.exp02Transform.localScale = this.exp02Transform.localScale + new Vector3(deltaTime * 12, deltaTime * 12, 0);
 			if (this.exp02Transform.localScale.x >= 12f)
 			{
 				this.exp02State = BombEffect.SCALE_DW;
@@ -98,7 +98,7 @@ public class BombEffect : MonoBehaviour
 		}
 		else if (this.exp02State == BombEffect.SCALE_DW)
 		{
-			this.exp02Transform.localScale = this.exp02Transform.localScale - new Vector3(deltaTime * 14, deltaTime * 14, (float)0);
+			this.exp02Transform.localScale = this.exp02Transform.localScale - new Vector3(deltaTime * 14, deltaTime * 14, 0);
 			this.tintColor02.a = this.tintColor02.a - deltaTime * 2;
 			this.exp02Renderer.material.SetColor("_TintColor", this.tintColor02);
 			if (this.tintColor02.a <= 0)
@@ -108,7 +108,7 @@ public class BombEffect : MonoBehaviour
 		}
 		if (this.exp03State == BombEffect.SCALE_UP)
 		{
-			this.exp03Transform.localScale = this.exp03Transform.localScale + new Vector3(deltaTime * 12, deltaTime * 12, (float)0);
+			this.exp03Transform.localScale = this.exp03Transform.localScale + new Vector3(deltaTime * 12, deltaTime * 12, 0);
 			if (this.exp03Transform.localScale.x >= 12f)
 			{
 				this.exp03State = BombEffect.SCALE_DW;
@@ -116,7 +116,7 @@ public class BombEffect : MonoBehaviour
 		}
 		else if (this.exp03State == BombEffect.SCALE_DW)
 		{
-			this.exp03Transform.localScale = this.exp03Transform.localScale - new Vector3(deltaTime * 14, deltaTime * 14, (float)0);
+			this.exp03Transform.localScale = this.exp03Transform.localScale - new Vector3(deltaTime * 14, deltaTime * 14, 0);
 			this.tintColor03.a = this.tintColor03.a - deltaTime * 2;
 			this.exp03Renderer.material.SetColor("_TintColor", this.tintColor03);
 			if (this.tintColor03.a <= 0)
@@ -129,7 +129,7 @@ public class BombEffect : MonoBehaviour
 		// visible when the object is removed.
 		if (this.shockWaveTransform.localScale.x < 23f)
 		{
-			this.shockWaveTransform.localScale = this.shockWaveTransform.localScale + new Vector3(deltaTime * 30, deltaTime * 30, (float)0);
+			this.shockWaveTransform.localScale = this.shockWaveTransform.localScale + new Vector3(deltaTime * 30, deltaTime * 30, 0);
 		}
 		if (this.tintColor04.a > 0)
 		{

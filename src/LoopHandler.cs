@@ -181,7 +181,7 @@ public class LoopHandler : MonoBehaviour
 			yHeight = Screen.width;
 		}
 		
-		deviceScreenAR = (float) xWidth / yHeight;
+		deviceScreenAR = xWidth / yHeight;
 		
 		if(deviceScreenAR <= 1.415f)
 			deviceScreenAR = SCREEN_AR_4_3;
@@ -229,8 +229,8 @@ public class LoopHandler : MonoBehaviour
 			}
 			else
 			{
-				float inchX = (float) xWidth/(float) Screen.dpi;
-				float inchY = (float) yHeight/(float) Screen.dpi;
+				float inchX = xWidth/Screen.dpi;
+				float inchY = yHeight/Screen.dpi;
 				double diagonalLength = Mathf.Sqrt(Mathf.Pow(inchX, 2) + Mathf.Pow(inchY, 2));
 				if(diagonalLength >= 6.0f)
 					isTablet = true;
@@ -2047,7 +2047,7 @@ public class LoopHandler : MonoBehaviour
 	{
 		float scaleCorrection = 0;
 	
-		float currentScreenAR = (float) xWidth / (float) yHeight;
+		float currentScreenAR = xWidth / yHeight;
 		float currentTrueScreenAR = currentScreenAR / deviceScreenAR;
 		
 		if(deviceScreenAR == SCREEN_AR_3_2)

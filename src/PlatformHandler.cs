@@ -748,6 +748,6 @@ public class PlatformHandler : MonoBehaviour
 		// Ghost platforms are removed after the camera's deallocation delay, once their enemies
 		// are in place.
 		if(this.isGhostPlatform)
-			Destroy( (Object) this.boxCollider.gameObject, CameraHandler.CAM_DEALLOC_TTL );
+			Destroy( this.boxCollider.gameObject, CameraHandler.CAM_DEALLOC_TTL );
 	}
 }

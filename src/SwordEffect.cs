@@ -44,13 +44,13 @@ public class SwordEffect : MonoBehaviour
                 normalRenderer.enabled = true;
                 normalRenderer.time = trailTime;
                 superRenderer.enabled = false;
-                superRenderer.time = (float) 0;
+                superRenderer.time = 0;
                 return;
             }
             if (PlayerHandler.swordDamage == PlayerHandler.SUPER_SWORD_DMG && normalRenderer.enabled)
             {
                 normalRenderer.enabled = false;
-                normalRenderer.time = (float) 0;
+                normalRenderer.time = 0;
                 superRenderer.enabled = true;
                 superRenderer.time = trailTime;
                 return;
@@ -77,13 +77,13 @@ public class SwordEffect : MonoBehaviour
             objectTransform.position = slicerTransform.position;
             if (PlayerHandler.swordDamage == PlayerHandler.SWORD_DMG)
             {
-                normalRenderer.time = (float) 0;
+                normalRenderer.time = 0;
                 normalRenderer.enabled = false;
                 return;
             }
             else
             {
-                superRenderer.time = (float) 0;
+                superRenderer.time = 0;
                 superRenderer.enabled = false;
                 return;
             }
@@ -101,8 +101,8 @@ public class SwordEffect : MonoBehaviour
         {
             enabled = true;
             objectTransform.position = slicerTransform.position;
-            normalRenderer.time = (float) 0;
-            superRenderer.time = (float) 0;
+            normalRenderer.time = 0;
+            superRenderer.time = 0;
             // This waits one frame so the jump to the slicer position is not drawn as a trail
             // streak.
             yield return null;
