@@ -343,9 +343,8 @@ public class EnemyTerrestrial : MonoBehaviour
 				// plane.
 				Vector3 effectPos = new Vector3( objectTransform.position.x, objectTransform.position.y - ( -objectCollider.center.y + objectCollider.extents.y ) * objectTransform.localScale.y, 0 );
 				Transform effect = Instantiate( jumpEffectPrefab, effectPos, jumpEffectPrefab.rotation ) as Transform;
-				float effectPosZ = StageHandler.STAGE_Z_POS;
 				Vector3 newPos = effect.position;
-				newPos.z = effectPosZ;
+				newPos.z = StageHandler.STAGE_Z_POS;
 				effect.position = newPos;
 				effect.parent = objectTransform.parent;
 				
@@ -838,9 +837,8 @@ public class EnemyTerrestrial : MonoBehaviour
 				Vector3 effectPos = new Vector3( objectTransform.position.x + 0.07f, objectTransform.position.y + randomY, objectTransform.position.z );
 				Transform effect = Instantiate( splatEffectPrefab, effectPos, splatEffectPrefab.rotation ) as Transform;
 				
-				float effectPosZ = StageHandler.STAGE_Z_POS;
 				Vector3 newPos = effect.position;
-				newPos.z = effectPosZ;
+				newPos.z = StageHandler.STAGE_Z_POS;
 				effect.position = newPos;
 				effect.parent = objectTransform.parent;
 				
@@ -868,9 +866,8 @@ public class EnemyTerrestrial : MonoBehaviour
 		{
 			Transform effect = Instantiate( splatEffectPrefab, objectTransform.position, splatEffectPrefab.rotation ) as Transform;
 			
-			float effectPosZ = StageHandler.STAGE_Z_POS;
 			Vector3 newPos = effect.position;
-			newPos.z = effectPosZ;
+			newPos.z = StageHandler.STAGE_Z_POS;
 			effect.position = newPos;
 			effect.parent = objectTransform.parent;
 			

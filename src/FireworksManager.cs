@@ -116,7 +116,7 @@ public class FireworksManager : MonoBehaviour {
 			
 			fire01Transform.position = new Vector3(tempXOffset, resetYOffset, fwZ);
 			
-			fire01Transform.localPosition = fire01Transform.localPosition 
+			fire01Transform.localPosition 
 				= new Vector3(fire01Transform.localPosition.x, resetYOffset, 
 					fire01Transform.localPosition.z);
 			
@@ -142,7 +142,7 @@ public class FireworksManager : MonoBehaviour {
 			
 			fire02Transform.position = new Vector3(tempXOffset, resetYOffset, fwZ);
 			
-			fire02Transform.localPosition = fire02Transform.localPosition 
+			fire02Transform.localPosition 
 				= new Vector3(fire02Transform.localPosition.x, resetYOffset, 
 					fire02Transform.localPosition.z);
 			
@@ -168,7 +168,7 @@ public class FireworksManager : MonoBehaviour {
 			
 			fire03Transform.position = new Vector3(tempXOffset, resetYOffset, fwZ);
 			
-			fire03Transform.localPosition = fire03Transform.localPosition 
+			fire03Transform.localPosition 
 				= new Vector3(fire03Transform.localPosition.x, resetYOffset, 
 					fire03Transform.localPosition.z);
 			
@@ -196,7 +196,7 @@ public class FireworksManager : MonoBehaviour {
 			// the next line.
 			fire04Transform.position = new Vector3(tempXOffset, 0, fwZ);
 			
-			fire04Transform.localPosition = fire04Transform.localPosition 
+			fire04Transform.localPosition 
 				= new Vector3(fire04Transform.localPosition.x, resetYOffset, 
 					fire04Transform.localPosition.z);
 			

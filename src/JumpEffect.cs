@@ -26,10 +26,8 @@ public class JumpEffect : MonoBehaviour
 			deltaTime = 0.0625f;
 			
 		// update the particle object zoom
-		Vector3 up = smoke01Transform.localScale + new Vector3(deltaTime * 3, deltaTime * 3);
-		smoke01Transform.localScale = up;
-		Vector3 up0 = smoke02Transform.localScale + new Vector3(deltaTime * 3, deltaTime * 3);
-		smoke02Transform.localScale = up0;
+		smoke01Transform.localScale = smoke01Transform.localScale + new Vector3(deltaTime * 3, deltaTime * 3);
+		smoke02Transform.localScale = smoke02Transform.localScale + new Vector3(deltaTime * 3, deltaTime * 3);
 				
 		// update both smoke sprites
 		Vector3 smoke01Pos = smoke01Transform.position;

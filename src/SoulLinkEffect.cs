@@ -38,7 +38,7 @@ public class SoulLinkEffect : MonoBehaviour {
 		enemyA2AuraRenderer.enabled = true;
 		
 		// Reduce offset to make "Link" to appear from "inside" of the "Talisman"
-		objectTransform.position = objectTransform.position
+		objectTransform.position
 			= new Vector3(- enemyA2Transform.parent.position.x,
 				objectTransform.position.y, objectTransform.position.z);
 	}
@@ -112,14 +112,14 @@ public class SoulLinkEffect : MonoBehaviour {
 			objectRenderer.SetPosition(1, tempVC3);
 			
 			// Animate beam from positive to negative in the X-Axis
-			renderer.material.mainTextureOffset = renderer.material.mainTextureOffset 
+			renderer.material.mainTextureOffset 
 				= new Vector2(renderer.material.mainTextureOffset.x + deltaTime, 
 				renderer.material.mainTextureOffset.y);
 			
 			// Wraps the offset back into 0..1 so it does not grow without bound; e.g. 1.03 becomes
 			// 0.03.
 			if(renderer.material.mainTextureOffset.x > 1)
-				renderer.material.mainTextureOffset = renderer.material.mainTextureOffset 
+				renderer.material.mainTextureOffset 
 					= new Vector2(renderer.material.mainTextureOffset.x - 1, 
 					renderer.material.mainTextureOffset.y);
 		}

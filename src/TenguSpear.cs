@@ -93,7 +93,7 @@ public class TenguSpear : MonoBehaviour {
 			}
 			
 			// Spear moves in X-Axis only
-			objectTransform.position = objectTransform.position 
+			objectTransform.position 
 				= new Vector3(objectTransform.position.x
 					- deltaTime * spearDefaultSpeed, objectTransform.position.y,
 					objectTransform.position.z);
@@ -104,7 +104,7 @@ public class TenguSpear : MonoBehaviour {
 				objectRenderer.material.color = new Color(1, .15f, 0, 1);					
 			
 			// Alpha drops at 2 per second, so the explosion is gone in about 0.5 s.
-			objectRenderer.material.color = objectRenderer.material.color
+			objectRenderer.material.color
 				= new Color(objectRenderer.material.color.r, 
 					objectRenderer.material.color.g, objectRenderer.material.color.b,
 					objectRenderer.material.color.a - deltaTime * 2);

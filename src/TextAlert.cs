@@ -60,20 +60,20 @@ public class TextAlert : MonoBehaviour {
 		if (deltaTime > 0.0625f) deltaTime = 0.0625f;
 		
 		// Keep up with the Camera
-		textAlertTransform.position = textAlertTransform.position = new Vector3(
+		textAlertTransform.position = new Vector3(
 			textAlertTransform.position.x + (deltaTime * CameraHandler.camSpeed),
 			textAlertTransform.position.y, textAlertTransform.position.z);
 			
-		textAuraTransform.position = textAuraTransform.position = new Vector3(
+		textAuraTransform.position = new Vector3(
 		textAuraTransform.position.x + (deltaTime * CameraHandler.camSpeed),
 		textAuraTransform.position.y, textAuraTransform.position.z);
 		
 		// Change position on Z axis
-		textAlertTransform.position = textAlertTransform.position
+		textAlertTransform.position
 			= new Vector3(textAlertTransform.position.x, textAlertTransform.position.y,
 			CameraHandler.camCurrentZPos + 0.5f);
 			
-		textAuraTransform.position = textAuraTransform.position
+		textAuraTransform.position
 			= new Vector3(textAuraTransform.position.x, textAuraTransform.position.y, 
 			CameraHandler.camCurrentZPos + 0.5f);
 	}
@@ -85,19 +85,19 @@ public class TextAlert : MonoBehaviour {
 			enabled = true;
 			isVisible = true;
 			
-			textAlertTransform.position = textAlertTransform.position
+			textAlertTransform.position
 				= new Vector3(CameraHandler.camCurrentXPos + xShift,
 				textAlertTransform.position.y, textAlertTransform.position.z);
 			
-			textAuraTransform.position = textAuraTransform.position
+			textAuraTransform.position
 				= new Vector3(CameraHandler.camCurrentXPos + xShift,
 				textAuraTransform.position.y, textAuraTransform.position.z);
 			
-			textAlertTransform.position = textAlertTransform.position
+			textAlertTransform.position
 				= new Vector3(textAlertTransform.position.x, textAlertTransform.position.y,
 				CameraHandler.camCurrentZPos + 0.5f);
 			
-			textAuraTransform.position = textAuraTransform.position
+			textAuraTransform.position
 				= new Vector3(textAuraTransform.position.x, 
 				textAuraTransform.position.y, CameraHandler.camCurrentZPos + 0.5f);
 		}
