@@ -39,10 +39,10 @@ public class EnemyA01Generator : MonoBehaviour
 	
 	public void Start() {
 		
-		var maxCount = (int)(LevelConfigurator.ENEMY_A01_COUNT*0.5f);
+		var minCount = (int)(LevelConfigurator.ENEMY_A01_COUNT*0.5f);
 		
 		// Integer Range excludes the upper bound, hence +1: a count of 5 gives 2..5.
-		enemyCount = Random.Range(maxCount, LevelConfigurator.ENEMY_A01_COUNT+1);
+		enemyCount = Random.Range(minCount, LevelConfigurator.ENEMY_A01_COUNT+1);
 		// With a configured count of 1, half rounds to 0, so 0 could be drawn; forced to at least
 		// one.
 		if(enemyCount == 0 && LevelConfigurator.ENEMY_A01_COUNT > 0) { enemyCount = 1; }

@@ -430,8 +430,8 @@ public class EnemyAerial : MonoBehaviour
 						PlayerHandler.tigerCharge = 1;
 					}
 					float yRndOffset = UnityEngine.Random.Range(-0.05f, 0.05f);
-					Vector3 yPos = new Vector3(objectTransform.position.x + 0.07f, objectTransform.position.y + yRndOffset, objectTransform.position.z);
-					Transform splatEffect = (Transform)Instantiate(splatEffectPrefab, yPos, splatEffectPrefab.rotation);
+					Vector3 effectPos = new Vector3(objectTransform.position.x + 0.07f, objectTransform.position.y + yRndOffset, objectTransform.position.z);
+					Transform splatEffect = (Transform)Instantiate(splatEffectPrefab, effectPos, splatEffectPrefab.rotation);
 					Vector3 splatPos = splatEffect.position;
 					splatPos.z = StageHandler.STAGE_Z_POS;
 					splatEffect.position = splatPos;

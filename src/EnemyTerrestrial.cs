@@ -530,9 +530,9 @@ public class EnemyTerrestrial : MonoBehaviour
 			// Alpha drops by 2 per second, so a fully opaque corpse fades out in 0.5 s. The object
 			// is then deactivated.
 			float currentAlpha = objectRenderer.material.color.a - deltaTime * 2;
-			Color newAlpha = objectRenderer.material.color;
-			newAlpha.a = currentAlpha;
-			objectRenderer.material.color = newAlpha;
+			Color fadeColor = objectRenderer.material.color;
+			fadeColor.a = currentAlpha;
+			objectRenderer.material.color = fadeColor;
 			
 			if( objectRenderer.material.color.a <= 0 )
 				this.gameObject.active = false;

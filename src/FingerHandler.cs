@@ -117,7 +117,7 @@ public class FingerHandler : MonoBehaviour {
 						float lenSlice = dirSlice.magnitude;
 
 						// Layer mask: only these stage layers can be cut by the swipe.
-						int endSlicing = 
+						int sliceLayerMask = 
 							(1 << StageHandler.SLICE_ELEMENTS) 
 							|
 							(1 << StageHandler.SLICE_PHYSICS_ELEMENTS) 
@@ -135,7 +135,7 @@ public class FingerHandler : MonoBehaviour {
 						if(lenSlice < MIN_SLICE_LENGHT) {
 						}
 						else {
-							RaycastHit[] hitEls = Physics.RaycastAll(lastFramePosOnScreen, dirSlice, lenSlice, endSlicing);
+							RaycastHit[] hitEls = Physics.RaycastAll(lastFramePosOnScreen, dirSlice, lenSlice, sliceLayerMask);
 							SliceHandler hitScript = null;
 							
 							for(int i = 0; i < hitEls.Length; i++) {
@@ -148,15 +148,15 @@ public class FingerHandler : MonoBehaviour {
 							// hits first tile on every new pano if slices forward on start point
 							if(startSlicePosOnScreen.z == StageHandler.STAGE_Z_POS) {
 								RaycastHit hitInfo = new RaycastHit();
-								Vector3 endSlicingSP = startSlicePosOnScreen;
+								Vector3 linecastStart = startSlicePosOnScreen;
 								
 								// A one-unit line toward the camera in z hits the tile right under
 								// the touch point, which the sideways ray may miss.
-								endSlicingSP.z = endSlicingSP.z - 1;
+								linecastStart.z = linecastStart.z - 1;
 
 								// On a hit, z is set to -1 so this check fails from then on; it
 								// only comes back when a new slice start resets the start point.
-								if(Physics.Linecast(endSlicingSP, startSlicePosOnScreen, out hitInfo, endSlicing)) {
+								if(Physics.Linecast(linecastStart, startSlicePosOnScreen, out hitInfo, sliceLayerMask)) {
 									hitScript = hitInfo.collider.GetComponent(typeof(SliceHandler)) as SliceHandler;
 
 									if(hitScript != null)

@@ -84,12 +84,12 @@ public class GodOfPoverty : MonoBehaviour {
 
             // Howto index 12 belongs to this bonus. It shows once, and the shown flag is stored in
             // PlayerPrefs under "howTo12-show".
-            int i = 12;
-            if (LoopHandler.enableHowToPlay != 0 && LoopHandler.howToTextsNeededList[i] == 0)
+            int howToIndex = 12;
+            if (LoopHandler.enableHowToPlay != 0 && LoopHandler.howToTextsNeededList[howToIndex] == 0)
             {
                 LoopHandler.needHowToPlayPause = true;
-                LoopHandler.howToTextsNeededList[i] = 1;
-                PlayerPrefs.SetInt("howTo"+i+"-show",LoopHandler.howToTextsNeededList[i]); //save flag
+                LoopHandler.howToTextsNeededList[howToIndex] = 1;
+                PlayerPrefs.SetInt("howTo"+howToIndex+"-show",LoopHandler.howToTextsNeededList[howToIndex]); //save flag
             }
 
             bonusState = BonusHandler.LIVE;

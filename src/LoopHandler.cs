@@ -1707,7 +1707,7 @@ public class LoopHandler : MonoBehaviour
 		Texture2D texBgCloudTop = (Texture2D) Resources.Load("Texture/InGame_Backgrounds/clouds_tex_1024");
 		Texture2D texBgCloudBottom = texBgCloudTop;
 		
-		Texture2D texHandler = (Texture2D) Resources.Load("Texture/Menu_UI/hand_256");
+		Texture2D texHand = (Texture2D) Resources.Load("Texture/Menu_UI/hand_256");
 		Texture2D texZantetsu = (Texture2D) Resources.Load("Texture/Menu_UI/zantetsu_512");
 		Texture2D texRan = (Texture2D) Resources.Load("Texture/Menu_UI/presentation_Ran_512");
 		Texture2D texSocialGaming = null;
@@ -1736,7 +1736,7 @@ public class LoopHandler : MonoBehaviour
 		bgParallax02Renderer.material.mainTexture = texBgParallax02;
 		bgCloudTopRenderer.material.mainTexture = texBgCloudTop;
 		bgCloudBottomRenderer.material.mainTexture = texBgCloudBottom;
-		eHandRenderer.material.mainTexture = texHandler;
+		eHandRenderer.material.mainTexture = texHand;
 		eZantetsuRenderer.material.mainTexture = texZantetsu;
 		eRanRenderer.material.mainTexture = texRan;
 		buttonSocialGamingRenderer.material.mainTexture = texSocialGaming;

@@ -116,12 +116,12 @@ public class LuckyCat : MonoBehaviour {
         if (bonusState == BonusHandler.BORN)
         {
             // Howto index 11 belongs to this bonus. It shows once per saved flag.
-            int i = 11;
-            if (LoopHandler.enableHowToPlay != 0 && LoopHandler.howToTextsNeededList[i] == 0)
+            int howToIndex = 11;
+            if (LoopHandler.enableHowToPlay != 0 && LoopHandler.howToTextsNeededList[howToIndex] == 0)
             {
                 LoopHandler.needHowToPlayPause = true;
-                LoopHandler.howToTextsNeededList[i] = 1;
-                PlayerPrefs.SetInt("howTo"+i+"-show",LoopHandler.howToTextsNeededList[i]); //save flag
+                LoopHandler.howToTextsNeededList[howToIndex] = 1;
+                PlayerPrefs.SetInt("howTo"+howToIndex+"-show",LoopHandler.howToTextsNeededList[howToIndex]); //save flag
             }
 
             bonusState = BonusHandler.LIVE;

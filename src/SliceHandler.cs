@@ -208,14 +208,14 @@ public class SliceHandler : MonoBehaviour
    		
    		float angle;
    		Transform tmpTransform;
-   		int objectDamage;
+   		int remainingLifePoints;
    		
    		if(enemyTScript != null) {
-   			objectDamage = enemyTScript.SliceDamage();
+   			remainingLifePoints = enemyTScript.SliceDamage();
    			
-   			// A positive damage result means the hit only wounds the target. The effect is shown,
+   			// A positive remaining life means the hit only wounds the target. The effect is shown,
    			// the slice charge and the flag are given back, and nothing is split or scored.
-   			if(objectDamage > 0) {
+   			if(remainingLifePoints > 0) {
 				angle = ComputeOrientedAngleFast(sliceVector, objectTransform.up);
 
 			  	tmpTransform = Instantiate(sliceEffectPrefab, objectTransform.position, objectTransform.rotation) as Transform;
@@ -239,9 +239,9 @@ public class SliceHandler : MonoBehaviour
 		else if(enemyAScript != null) {
 			// Same armoured-hit rule as the terrestrial enemy: show the slash, refund the slice,
 			// and return.
-			objectDamage = enemyAScript.SliceDamage();
+			remainingLifePoints = enemyAScript.SliceDamage();
 			
-			if(objectDamage > 0) {			
+			if(remainingLifePoints > 0) {			
 				angle = ComputeOrientedAngleFast(sliceVector, objectTransform.up);
 
 			  	tmpTransform = Instantiate(sliceEffectPrefab, objectTransform.position, objectTransform.rotation) as Transform;
@@ -262,9 +262,9 @@ public class SliceHandler : MonoBehaviour
 		else if(element01Script != null) {
 			// Same armoured-hit rule for a basic element. Emitted elements and spears are never
 			// checked for damage, so they always split.
-			objectDamage = element01Script.SliceDamage();
+			remainingLifePoints = element01Script.SliceDamage();
 			
-			if(objectDamage > 0) {				
+			if(remainingLifePoints > 0) {				
 				angle = ComputeOrientedAngleFast(sliceVector, objectTransform.up);
 
 			  	tmpTransform = Instantiate(sliceEffectPrefab, objectTransform.position, objectTransform.rotation) as Transform;
