@@ -1562,7 +1562,7 @@ public class LoopHandler : MonoBehaviour
 					Vector3 auxV = buttonMenuTransform.localPosition; 
 					auxV.x = 0; buttonMenuTransform.localPosition = auxV;
 					
-					if(StageHandler.startBonus == 25000)
+					if(StageHandler.startBonus == StageHandler.GAME_CLEAR_BONUS)
 						textReward.text = "Start Score: 25.000 pts";
 					
 					bgBlackRenderer.enabled = true;
