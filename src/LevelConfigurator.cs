@@ -45,7 +45,7 @@ public class LevelConfigurator : MonoBehaviour {
 	public static float MIN_DIST_BTW_ELEMENTS=0.01f; //relative distance between elements
 	
 	/// <summary>
-	/// Overwritten from stage 25 onward and restored only by Clear.
+	/// Overwritten from stage 25 onward; Clear restores the default.
 	/// </summary>
 	[System.NonSerialized]
 	public static float MIN_DIST_BTW_SPIKES=0.4f; //relative distance btw 2 spikes bricks
@@ -1165,8 +1165,8 @@ public class LevelConfigurator : MonoBehaviour {
 				PLATFORM_07_PREF=0;
 				PLATFORM_08_PREF=0;
 				PLATFORM_09_PREF=0;
-				// Stage 25 is the first stage to set the spike spacing. Stages 26 and later each
-				// set it again, and 27 and 28 keep stage 26's 0.4.
+				// Stage 25 is the first stage to set the spike spacing. Stage 26 sets it back to
+				// 0.4, which 27 and 28 keep.
 				MIN_DIST_BTW_SPIKES=0.3f;
 				
 				CHEST_SMALL_SINGLE_PREF=5;
