@@ -968,11 +968,12 @@ public class PlayerHandler : MonoBehaviour
                     else
                         if (!(tintColor.a <= 0))
                     {
-                        if (tintColor.a <= deltaTime * 2)
-                            auraRenderer.enabled = false;
                         tintColor.a -= deltaTime * 2;
                         if (!(tintColor.a > 0))
+                        {
                             tintColor.a = 0;
+                            auraRenderer.enabled = false;
+                        }
                         auraRenderer.material.SetColor("_TintColor", tintColor);
                     }
 
